@@ -1,0 +1,50 @@
+using System;
+using System.Data.Odbc;
+
+namespace Librerias
+{
+    /// <summary>
+    /// Wraps an ODBC connection opened from a DSN name. The constructor throws if it cannot open.
+    /// </summary>
+    public class Conexion
+    {
+
+        private OdbcConnection conexionDB;
+
+        public OdbcConnection Conex
+        {
+            get { return conexionDB; }
+        }
+
+        public Conexion(string nombreDSN)
+        {
+            conexionDB = new OdbcConnection("dsn=" + nombreDSN);
+
+            try
+            {
+                conexionDB.Open();
+
+            }
+            catch
+            {
+                conexionDB = null;
+                System.GC.Collect();
+                throw new Exception("No se ha podido establecer la conexion con " + nombreDSN);
+
+            }
+        }
+        /// <summary>
+        /// The finalizer closes the connection. Closing is not deterministic because there is no
+        /// Dispose.
+        /// </summary>
+        ~Conexion()
+        {
+            if (conexionDB != null)
+            {
+                conexionDB.Close();
+                conexionDB = null;
+            }
+            System.GC.Collect();
+        }
+    }
+}
