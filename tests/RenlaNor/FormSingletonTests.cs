@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+using RenlaNor;
+using Xunit;
+
+namespace Siniestros.Tests.RenlaNor
+{
+    public class FormSingletonTests
+    {
+        private class Hija : Form { }
+
+        [Fact]
+        public void R11_UnaSolaInstanciaDelFormularioHijo()
+        {
+            using (var padre = new Form { IsMdiContainer = true })
+            {
+                padre.Show();
+                FormSingleton<Hija>.Muestra(padre);
+                Hija primera = (Hija)padre.MdiChildren[0];
+                primera.Close();
+                Assert.False(primera.Visible);
+                Assert.False(primera.IsDisposed);
+                FormSingleton<Hija>.Muestra(padre);
+                Assert.Single(padre.MdiChildren);
+                Assert.Same(primera, padre.MdiChildren[0]);
+                Assert.True(primera.Visible);
+            }
+        }
+    }
+}
