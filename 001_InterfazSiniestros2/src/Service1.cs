@@ -540,6 +540,19 @@ namespace InterfazSiniestros2
 
     internal abstract class SerCompaniaBase
     {
+        /// <summary>
+        /// Valores de companias.tipo_registro.
+        /// </summary>
+        internal enum TipoCompania
+        {
+            Ninguno = 0,
+            Compania = 1,
+            SubCompania = 2,
+            Administrador = 3,
+            Reparador = 4,
+            Proveedor = 5
+        }
+
         public SerCompaniaBase(int id, string n)
         {
             this.id = id;
@@ -588,9 +601,9 @@ namespace InterfazSiniestros2
              // The parameter is added to the Sentencia passed in, so that object must not already
              // hold an @t parameter.
              if (tipo != TipoCompania.SubCompania)
-                 s.AnyadirParametro("@t", RenlaNor.TipoParametro.Entero,(int)tipo);
+                 s.AnyadirParametro("@t", RenlaNor.TipoParametro.Int32,(int)tipo);
              else
-                 s.AnyadirParametro("@t", RenlaNor.TipoParametro.Entero, 1);
+                 s.AnyadirParametro("@t", RenlaNor.TipoParametro.Int32, 1);
 
 
              // With no rows the result is an empty list. The NotSupportedException below is raised
