@@ -216,6 +216,8 @@ namespace InterfazSiniestros2
                     s.Ejecuta("DELETE FROM dibujos WHERE ref_parte = @id;");
                     foreach (string dibujo in p.Dibujos ?? new List<string>())
                     {
+                        if (string.IsNullOrEmpty(dibujo))
+                            continue;
                         s.AnyadirParametro("@id", TipoParametro.Int32, p.ID);
                         s.AnyadirParametro("@d", TipoParametro.String, dibujo);
                         s.Ejecuta("INSERT INTO dibujos (ref_parte, dibujo) VALUES (@id, @d);");
@@ -289,7 +291,8 @@ namespace InterfazSiniestros2
                         ref_administrador = d.GetInt32("ref_administrador"),
                         ref_reparador = d.GetInt32("ref_reparador"),
                         Companyia = "",
-                        Firma = ""
+                        Firma = "",
+                        TipoResolucion = SerResoParte.Ninguna
                     };
                     if (p.ref_compania > 0)
                         p.SetCompania(companias.Find(c => c.ID == p.ref_compania));

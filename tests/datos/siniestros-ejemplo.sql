@@ -12,7 +12,7 @@ INSERT INTO polizas (id, poliza, direccion, poblacion, provincia, cp, observacio
   (1, 'POL-001', 'Calle Mayor 1', 'Alcalá', 'Madrid', '28801', '', 'Ana', '910000001', '600000001');
 INSERT INTO gremios (id, nombre) VALUES (1, 'Fontanería'), (2, 'Electricidad');
 INSERT INTO baremos (id, nombre, tipo, ref_gremio) VALUES
-  (1, 'Reparar tubería', 'UD', 1), (2, 'Cambiar enchufe', 'UD', 2), (3, 'Desatascar', 'UD', 1);
+  (1, 'Reparar tubería', 'MO', 1), (2, 'Enchufe', 'MAT', 2), (3, 'Desatascar', 'MO', 1);
 INSERT INTO partes (id, ref_empleado, ref_poliza, ref_compania, ref_subcompania, ref_gremio, cita, nombre, numero, piso, descripcion, telefono1, num_expediente, num_aviso) VALUES
   (1, 1, 1, 1, 2, 1, NOW() - INTERVAL 1 HOUR, 'Luis Pérez', '1', '2A', 'Fuga de agua', '', 'EXP-1', 'AV-1'),
   (2, 1, 1, 1, 0, 2, NOW() + INTERVAL 30 DAY, 'Marta Ruiz', '3', '1B', 'Enchufe quemado', '911111111', 'EXP-2', 'AV-2'),

@@ -187,7 +187,7 @@ namespace PPCSiniestros1.Core
             {
                 SqlCeEngine ce = new SqlCeEngine(CadenaConexionBaseDatos());
                 ce.CreateDatabase();
-                utilidades.SQL.Sentencia s = GeneraSentencia();
+                RenlaNor.Sentencia s = GeneraSentencia();
                 try
                 {
 
@@ -245,7 +245,7 @@ namespace PPCSiniestros1.Core
                 {
                     version_db = 0;
                 }
-                utilidades.SQL.Sentencia s = GeneraSentencia();
+                RenlaNor.Sentencia s = GeneraSentencia();
                 try
                 {
                     if (version_db < 1)
@@ -664,10 +664,10 @@ namespace PPCSiniestros1.Core
 
         private string GetParametro(string nombre)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "SELECT valor FROM parametros WHERE nombre LIKE @n;";
-            s.AnyadirParametro("@n", utilidades.SQL.TipoParametro.String, nombre);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            s.AnyadirParametro("@n", RenlaNor.TipoParametro.String, nombre);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             if (d.Siguiente())
             {
                 return d.GetStringNoExcepNulo("valor");
@@ -684,16 +684,16 @@ namespace PPCSiniestros1.Core
             {
                 return false;
             }
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "UPDATE parametros SET valor = @v WHERE nombre LIKE @n;";
-            s.AnyadirParametro("@n", utilidades.SQL.TipoParametro.String, nombre);
-            s.AnyadirParametro("@v", utilidades.SQL.TipoParametro.String, valor);
+            s.AnyadirParametro("@n", RenlaNor.TipoParametro.String, nombre);
+            s.AnyadirParametro("@v", RenlaNor.TipoParametro.String, valor);
             int n = s.Ejecuta(sql);
             if (n != 1)
             {
                 sql = "INSERT INTO parametros(valor, nombre) VALUES (@v, @n);";
-                s.AnyadirParametro("@n", utilidades.SQL.TipoParametro.String, nombre);
-                s.AnyadirParametro("@v", utilidades.SQL.TipoParametro.String, valor);
+                s.AnyadirParametro("@n", RenlaNor.TipoParametro.String, nombre);
+                s.AnyadirParametro("@v", RenlaNor.TipoParametro.String, valor);
                 try
                 {
                     s.Ejecuta(sql);
@@ -756,7 +756,7 @@ namespace PPCSiniestros1.Core
             {
                 return false;
             }
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             this.SeteaBarra(0, baremos.Baremos.Count());
             int num = 1;
             string consulta = "INSERT INTO baremos (nombre, ref_gremio, tipo) VALUES (@nom, @idgrem, @ti);";
@@ -764,13 +764,13 @@ namespace PPCSiniestros1.Core
             {
                 foreach (SerBaremo b in baremos.Baremos)
                 {
-                    s.AnyadirParametro("@nom", utilidades.SQL.TipoParametro.StringNTEXT, b.Nombre);
-                    s.AnyadirParametro("@idgrem", utilidades.SQL.TipoParametro.Int, b.IDGremio);
+                    s.AnyadirParametro("@nom", RenlaNor.TipoParametro.NVarchar, b.Nombre);
+                    s.AnyadirParametro("@idgrem", RenlaNor.TipoParametro.Int32, b.IDGremio);
                     if (b.Tipo == "")
                     {
                         b.Tipo = "MO";
                     }
-                    s.AnyadirParametro("@ti", utilidades.SQL.TipoParametro.String, b.Tipo);
+                    s.AnyadirParametro("@ti", RenlaNor.TipoParametro.String, b.Tipo);
 
                     s.Ejecuta(consulta);
                     s.ClearParametros();
@@ -793,14 +793,14 @@ namespace PPCSiniestros1.Core
             {
                 return false;
             }
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "INSERT INTO gremios (id, nombre) VALUES (@id, @nom);";
             try
             {
                 foreach (SerGremio sg in gremios.Gremios)
                 {
-                    s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, sg.ID);
-                    s.AnyadirParametro("@nom", utilidades.SQL.TipoParametro.StringNTEXT, sg.Nombre);
+                    s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, sg.ID);
+                    s.AnyadirParametro("@nom", RenlaNor.TipoParametro.NVarchar, sg.Nombre);
 
                     s.Ejecuta(sql);
                     s.ClearParametros();
@@ -822,15 +822,15 @@ namespace PPCSiniestros1.Core
             {
                 return false;
             }
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             s.Ejecuta("DELETE FROM " + nombre + ";");
             return true;
         }
         public bool BorraParte(int id)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "DELETE FROM PartesTrabajos WHERE id = @id;";
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             try
             {
                 if (s.Ejecuta(sql) == 1)
@@ -846,25 +846,25 @@ namespace PPCSiniestros1.Core
         }
         private bool BorrarDibujosDeParte(int id)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "DELETE FROM Dibujos WHERE ref_parte = @id;";
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             s.Ejecuta(sql);
             return true;
         }
         private bool BorrarFotosDeParte(int id)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "DELETE FROM Fotos WHERE ref_parte = @id;";
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             s.Ejecuta(sql);
             return true;
         }
         public bool BorrarDibujo(int id)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "DELETE FROM Dibujos WHERE id = @id;";
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             try
             {
                 s.Ejecuta(sql);
@@ -882,10 +882,10 @@ namespace PPCSiniestros1.Core
                 return;
             }
             string sql = "SELECT dibujo FROM Dibujos WHERE ref_parte = @p;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             List<string> l = new List<string>();
-            s.AnyadirParametro("@p", utilidades.SQL.TipoParametro.Int, parte.ID);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            s.AnyadirParametro("@p", RenlaNor.TipoParametro.Int32, parte.ID);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             while (d.Siguiente())
             {
                 string str = d.GetStringNoExcepNulo("dibujo");
@@ -897,7 +897,7 @@ namespace PPCSiniestros1.Core
                 }
                 l.Add(str);
             }
-            parte.Dibujos = UtilidadesCE.Conversor<string>.IListToArray(l, 2);
+            parte.Dibujos = RenlaNor.Conversor<string>.IListToArray(l, 2);
         }
         private void GuardaDibujos(SerParte parte)
         {
@@ -906,8 +906,8 @@ namespace PPCSiniestros1.Core
                 return;
             }
             string sql = "DELETE FROM Dibujos WHERE ref_parte = @p;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
-            s.AnyadirParametro("@p", utilidades.SQL.TipoParametro.Int, parte.ID);
+            RenlaNor.Sentencia s = GeneraSentencia();
+            s.AnyadirParametro("@p", RenlaNor.TipoParametro.Int32, parte.ID);
             s.Ejecuta(sql);
             if (parte.Dibujos != null)
             {
@@ -920,8 +920,8 @@ namespace PPCSiniestros1.Core
                         continue;
                     }
                     sql = "INSERT INTO Dibujos(ref_parte, dibujo) VALUES (@p, @d);";
-                    s.AnyadirParametro("@p", utilidades.SQL.TipoParametro.Int, parte.ID);
-                    s.AnyadirParametro("@d", utilidades.SQL.TipoParametro.StringTEXT, parte.Dibujos[x]);
+                    s.AnyadirParametro("@p", RenlaNor.TipoParametro.Int32, parte.ID);
+                    s.AnyadirParametro("@d", RenlaNor.TipoParametro.NText, parte.Dibujos[x]);
                     s.Ejecuta(sql);
                 }
             }
@@ -940,7 +940,7 @@ namespace PPCSiniestros1.Core
             }
             int i;
             string sql = "UPDATE PartesTrabajos SET cita = @c, nombre = @n, via = @v, numero = @num, piso = @pis, descripcion = @desc, provincia = @prov, poblacion = @pob, codigopostal = @cp, tel1 = @t1, tel2 = @t2, tel3 = @t3, ref_gremio = @idgre, companyia = @comp, num_poliza = @numpol, firma = @fir, subidofotos = @sfot, subidofirma = @subfir, subidoinfo = @subinf, subidodibujos = @subdib, ref_empleado = @refemp, num_siniestro = @numsin, num_aviso = @numavi, tipores = @res, resolucion = @reso, tipoinm = @tin, fin_parte = @fecfin WHERE id = @id;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
 
             bool error = false;
 
@@ -962,29 +962,29 @@ namespace PPCSiniestros1.Core
             {
                 error = true;
             }
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, parte.ID);
-            s.AnyadirParametro("@c", utilidades.SQL.TipoParametro.DateTime, parte.Cita);
-            s.AnyadirParametro("@n", utilidades.SQL.TipoParametro.StringTEXT, parte.Nombre);
-            s.AnyadirParametro("@v", utilidades.SQL.TipoParametro.StringTEXT, parte.Via);
-            s.AnyadirParametro("@num", utilidades.SQL.TipoParametro.StringTEXT, parte.Numero);
-            s.AnyadirParametro("@pis", utilidades.SQL.TipoParametro.StringTEXT, parte.Piso);
-            s.AnyadirParametro("@desc", utilidades.SQL.TipoParametro.StringTEXT, parte.Descripcion);
-            s.AnyadirParametro("@prov", utilidades.SQL.TipoParametro.StringTEXT, parte.Provincia);
-            s.AnyadirParametro("@pob", utilidades.SQL.TipoParametro.StringTEXT, parte.Poblacion);
-            s.AnyadirParametro("@cp", utilidades.SQL.TipoParametro.StringTEXT, parte.CodigoPostal);
-            s.AnyadirParametro("@t1", utilidades.SQL.TipoParametro.StringTEXT, parte.Telefono1);
-            s.AnyadirParametro("@t2", utilidades.SQL.TipoParametro.StringTEXT, parte.Telefono2);
-            s.AnyadirParametro("@t3", utilidades.SQL.TipoParametro.StringTEXT, parte.Telefono3);
-            s.AnyadirParametro("@idgre", utilidades.SQL.TipoParametro.Int, parte.IDGremio);
-            s.AnyadirParametro("@comp", utilidades.SQL.TipoParametro.StringTEXT, parte.Companyia);
-            s.AnyadirParametro("@numpol", utilidades.SQL.TipoParametro.StringTEXT, parte.NumeroPoliza);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, parte.ID);
+            s.AnyadirParametro("@c", RenlaNor.TipoParametro.DateTime, parte.Cita);
+            s.AnyadirParametro("@n", RenlaNor.TipoParametro.NText, parte.Nombre);
+            s.AnyadirParametro("@v", RenlaNor.TipoParametro.NText, parte.Via);
+            s.AnyadirParametro("@num", RenlaNor.TipoParametro.NText, parte.Numero);
+            s.AnyadirParametro("@pis", RenlaNor.TipoParametro.NText, parte.Piso);
+            s.AnyadirParametro("@desc", RenlaNor.TipoParametro.NText, parte.Descripcion);
+            s.AnyadirParametro("@prov", RenlaNor.TipoParametro.NText, parte.Provincia);
+            s.AnyadirParametro("@pob", RenlaNor.TipoParametro.NText, parte.Poblacion);
+            s.AnyadirParametro("@cp", RenlaNor.TipoParametro.NText, parte.CodigoPostal);
+            s.AnyadirParametro("@t1", RenlaNor.TipoParametro.NText, parte.Telefono1);
+            s.AnyadirParametro("@t2", RenlaNor.TipoParametro.NText, parte.Telefono2);
+            s.AnyadirParametro("@t3", RenlaNor.TipoParametro.NText, parte.Telefono3);
+            s.AnyadirParametro("@idgre", RenlaNor.TipoParametro.Int32, parte.IDGremio);
+            s.AnyadirParametro("@comp", RenlaNor.TipoParametro.NText, parte.Companyia);
+            s.AnyadirParametro("@numpol", RenlaNor.TipoParametro.NText, parte.NumeroPoliza);
             if (App.FirmaVacia.Equals(parte.Firma) || parte.Firma == "")
             {
-                s.AnyadirParametro("@fir", utilidades.SQL.TipoParametro.StringTEXT, "");
+                s.AnyadirParametro("@fir", RenlaNor.TipoParametro.NText, "");
             }
             else
             {
-                s.AnyadirParametro("@fir", utilidades.SQL.TipoParametro.StringTEXT, parte.Firma);
+                s.AnyadirParametro("@fir", RenlaNor.TipoParametro.NText, parte.Firma);
             }
 
             if (parte.SubidoFotos)
@@ -995,7 +995,7 @@ namespace PPCSiniestros1.Core
             {
                 i = 0;
             }
-            s.AnyadirParametro("@sfot", utilidades.SQL.TipoParametro.Int, i);
+            s.AnyadirParametro("@sfot", RenlaNor.TipoParametro.Int32, i);
 
             if (parte.SubidoFirma)
             {
@@ -1005,7 +1005,7 @@ namespace PPCSiniestros1.Core
             {
                 i = 0;
             }
-            s.AnyadirParametro("@subfir", utilidades.SQL.TipoParametro.Int, i);
+            s.AnyadirParametro("@subfir", RenlaNor.TipoParametro.Int32, i);
 
             if (parte.SubidoInfoParte)
             {
@@ -1015,7 +1015,7 @@ namespace PPCSiniestros1.Core
             {
                 i = 0;
             }
-            s.AnyadirParametro("@subinf", utilidades.SQL.TipoParametro.Int, i);
+            s.AnyadirParametro("@subinf", RenlaNor.TipoParametro.Int32, i);
 
             if (parte.SubidoDibujos)
             {
@@ -1025,22 +1025,22 @@ namespace PPCSiniestros1.Core
             {
                 i = 0;
             }
-            s.AnyadirParametro("@subdib", utilidades.SQL.TipoParametro.Int, i);
+            s.AnyadirParametro("@subdib", RenlaNor.TipoParametro.Int32, i);
 
-            s.AnyadirParametro("@refemp", utilidades.SQL.TipoParametro.Int, Variables.Usuario.ID);
-            s.AnyadirParametro("@numsin", utilidades.SQL.TipoParametro.StringTEXT, parte.NumeroExpediente);
-            s.AnyadirParametro("@numavi", utilidades.SQL.TipoParametro.StringTEXT, parte.NumeroAviso);
+            s.AnyadirParametro("@refemp", RenlaNor.TipoParametro.Int32, Variables.Usuario.ID);
+            s.AnyadirParametro("@numsin", RenlaNor.TipoParametro.NText, parte.NumeroExpediente);
+            s.AnyadirParametro("@numavi", RenlaNor.TipoParametro.NText, parte.NumeroAviso);
             if (error)
             {
-                s.AnyadirParametro("@res", utilidades.SQL.TipoParametro.Int, 1); //Motivo ocurrido un error grabando
+                s.AnyadirParametro("@res", RenlaNor.TipoParametro.Int32, 1); //Motivo ocurrido un error grabando
             }
             else
             {
-                s.AnyadirParametro("@res", utilidades.SQL.TipoParametro.Int, (int)(parte.TipoResolucion));
+                s.AnyadirParametro("@res", RenlaNor.TipoParametro.Int32, (int)(parte.TipoResolucion));
             }
-            s.AnyadirParametro("@tin", utilidades.SQL.TipoParametro.Int, (int)(parte.TipoInmueble));
-            s.AnyadirParametro("@reso", utilidades.SQL.TipoParametro.StringTEXT, parte.Resolucion);
-            s.AnyadirParametro("@fecfin", utilidades.SQL.TipoParametro.DateTime, GeneraServicioEx().GetAhora());
+            s.AnyadirParametro("@tin", RenlaNor.TipoParametro.Int32, (int)(parte.TipoInmueble));
+            s.AnyadirParametro("@reso", RenlaNor.TipoParametro.NText, parte.Resolucion);
+            s.AnyadirParametro("@fecfin", RenlaNor.TipoParametro.DateTime, GeneraServicioEx().GetAhora());
             try
             {
                 s.Ejecuta(sql);
@@ -1065,10 +1065,10 @@ namespace PPCSiniestros1.Core
 
         public bool ComenzarParte(SerParte parte)
         {
-            utilidades.SQL.Sentencia s = GeneraSentenciaEx();
+            RenlaNor.Sentencia s = GeneraSentenciaEx();
             string sql = "SELECT inicio_parte FROM PartesTrabajos WHERE id = @id;";
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, parte.ID);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, parte.ID);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             if (d.Siguiente())
             {
                 DateTime dt = d.GetDateTimeNoExcepNulo("inicio_parte");
@@ -1078,8 +1078,8 @@ namespace PPCSiniestros1.Core
                 }
                 sql = "UPDATE PartesTrabajos SET inicio_parte = @fec WHERE id = @id;";
                 DateTime ahora = GeneraServicioEx().GetAhora();
-                s.AnyadirParametro("@fec", utilidades.SQL.TipoParametro.DateTime, ahora);
-                s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, parte.ID);
+                s.AnyadirParametro("@fec", RenlaNor.TipoParametro.DateTime, ahora);
+                s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, parte.ID);
                 if (s.Ejecuta(sql) == 1)
                 {
                     parte.FechaInicio = ahora;
@@ -1096,45 +1096,45 @@ namespace PPCSiniestros1.Core
             }
             string sql = "INSERT INTO PartesTrabajos(id, cita, nombre, via, numero, piso, descripcion, provincia, poblacion, codigopostal, tel1, tel2, tel3, ref_gremio, companyia, num_poliza, firma, subidofotos, subidofirma, subidoinfo, subidodibujos, ref_empleado, num_siniestro, num_aviso, tipores, resolucion, tipoinm, tiene_perjudicados, inicio_parte) ";
             sql += "      VALUES (@i, @ci, @nom, @via, @num, @pis, @desc, @prov, @pob, @cp, @t1, @t2, @t3, @grem, @comp, @npol, @fir, @sfo, @sf, @si, @sd, @emp, @numsin, @numav, @res, @reso, @tin, @tp, @ip);";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
-            s.AnyadirParametro("@i", utilidades.SQL.TipoParametro.Int, parte.ID);
-            s.AnyadirParametro("@ci", utilidades.SQL.TipoParametro.DateTime, parte.Cita);
-            s.AnyadirParametro("@nom", utilidades.SQL.TipoParametro.StringTEXT, parte.Nombre);
-            s.AnyadirParametro("@via", utilidades.SQL.TipoParametro.StringTEXT, parte.Via);
-            s.AnyadirParametro("@num", utilidades.SQL.TipoParametro.StringTEXT, parte.Numero);
-            s.AnyadirParametro("@pis", utilidades.SQL.TipoParametro.StringTEXT, parte.Piso);
-            s.AnyadirParametro("@desc", utilidades.SQL.TipoParametro.StringTEXT, parte.Descripcion);
-            s.AnyadirParametro("@prov", utilidades.SQL.TipoParametro.StringTEXT, parte.Provincia);
-            s.AnyadirParametro("@pob", utilidades.SQL.TipoParametro.StringTEXT, parte.Poblacion);
-            s.AnyadirParametro("@cp", utilidades.SQL.TipoParametro.StringTEXT, parte.CodigoPostal);
-            s.AnyadirParametro("@t1", utilidades.SQL.TipoParametro.StringTEXT, parte.Telefono1);
-            s.AnyadirParametro("@t2", utilidades.SQL.TipoParametro.StringTEXT, parte.Telefono2);
-            s.AnyadirParametro("@t3", utilidades.SQL.TipoParametro.StringTEXT, parte.Telefono3);
-            s.AnyadirParametro("@grem", utilidades.SQL.TipoParametro.Int, parte.IDGremio);
-            s.AnyadirParametro("@comp", utilidades.SQL.TipoParametro.StringTEXT, parte.Companyia);
-            s.AnyadirParametro("@npol", utilidades.SQL.TipoParametro.StringTEXT, parte.NumeroPoliza);
+            RenlaNor.Sentencia s = GeneraSentencia();
+            s.AnyadirParametro("@i", RenlaNor.TipoParametro.Int32, parte.ID);
+            s.AnyadirParametro("@ci", RenlaNor.TipoParametro.DateTime, parte.Cita);
+            s.AnyadirParametro("@nom", RenlaNor.TipoParametro.NText, parte.Nombre);
+            s.AnyadirParametro("@via", RenlaNor.TipoParametro.NText, parte.Via);
+            s.AnyadirParametro("@num", RenlaNor.TipoParametro.NText, parte.Numero);
+            s.AnyadirParametro("@pis", RenlaNor.TipoParametro.NText, parte.Piso);
+            s.AnyadirParametro("@desc", RenlaNor.TipoParametro.NText, parte.Descripcion);
+            s.AnyadirParametro("@prov", RenlaNor.TipoParametro.NText, parte.Provincia);
+            s.AnyadirParametro("@pob", RenlaNor.TipoParametro.NText, parte.Poblacion);
+            s.AnyadirParametro("@cp", RenlaNor.TipoParametro.NText, parte.CodigoPostal);
+            s.AnyadirParametro("@t1", RenlaNor.TipoParametro.NText, parte.Telefono1);
+            s.AnyadirParametro("@t2", RenlaNor.TipoParametro.NText, parte.Telefono2);
+            s.AnyadirParametro("@t3", RenlaNor.TipoParametro.NText, parte.Telefono3);
+            s.AnyadirParametro("@grem", RenlaNor.TipoParametro.Int32, parte.IDGremio);
+            s.AnyadirParametro("@comp", RenlaNor.TipoParametro.NText, parte.Companyia);
+            s.AnyadirParametro("@npol", RenlaNor.TipoParametro.NText, parte.NumeroPoliza);
 
-            s.AnyadirParametro("@fir", utilidades.SQL.TipoParametro.StringTEXT, "");
+            s.AnyadirParametro("@fir", RenlaNor.TipoParametro.NText, "");
 
-            s.AnyadirParametro("@sfo", utilidades.SQL.TipoParametro.Int, 0);
-            s.AnyadirParametro("@sf", utilidades.SQL.TipoParametro.Int, 0);
-            s.AnyadirParametro("@si", utilidades.SQL.TipoParametro.Int, 0);
-            s.AnyadirParametro("@sd", utilidades.SQL.TipoParametro.Int, 0);
+            s.AnyadirParametro("@sfo", RenlaNor.TipoParametro.Int32, 0);
+            s.AnyadirParametro("@sf", RenlaNor.TipoParametro.Int32, 0);
+            s.AnyadirParametro("@si", RenlaNor.TipoParametro.Int32, 0);
+            s.AnyadirParametro("@sd", RenlaNor.TipoParametro.Int32, 0);
 
-            s.AnyadirParametro("@emp", utilidades.SQL.TipoParametro.Int, Variables.Usuario.ID);
-            s.AnyadirParametro("@numsin", utilidades.SQL.TipoParametro.StringTEXT, parte.NumeroExpediente);
-            s.AnyadirParametro("@numav", utilidades.SQL.TipoParametro.StringTEXT, parte.NumeroAviso);
-            s.AnyadirParametro("@res", utilidades.SQL.TipoParametro.Int, (int)parte.TipoResolucion);
-            s.AnyadirParametro("@tin", utilidades.SQL.TipoParametro.Int, (int)parte.TipoInmueble);
-            s.AnyadirParametro("@reso", utilidades.SQL.TipoParametro.StringTEXT, "");
-            s.AnyadirParametro("@ip", utilidades.SQL.TipoParametro.DateTime, DateTimeNullDB);
+            s.AnyadirParametro("@emp", RenlaNor.TipoParametro.Int32, Variables.Usuario.ID);
+            s.AnyadirParametro("@numsin", RenlaNor.TipoParametro.NText, parte.NumeroExpediente);
+            s.AnyadirParametro("@numav", RenlaNor.TipoParametro.NText, parte.NumeroAviso);
+            s.AnyadirParametro("@res", RenlaNor.TipoParametro.Int32, (int)parte.TipoResolucion);
+            s.AnyadirParametro("@tin", RenlaNor.TipoParametro.Int32, (int)parte.TipoInmueble);
+            s.AnyadirParametro("@reso", RenlaNor.TipoParametro.NText, "");
+            s.AnyadirParametro("@ip", RenlaNor.TipoParametro.DateTime, DateTimeNullDB);
             if (parte.TienePerjudicados)
             {
-                s.AnyadirParametro("@tp", utilidades.SQL.TipoParametro.Int, 1);
+                s.AnyadirParametro("@tp", RenlaNor.TipoParametro.Int32, 1);
             }
             else
             {
-                s.AnyadirParametro("@tp", utilidades.SQL.TipoParametro.Int, 0);
+                s.AnyadirParametro("@tp", RenlaNor.TipoParametro.Int32, 0);
             }
             try
             {
@@ -1154,35 +1154,35 @@ namespace PPCSiniestros1.Core
         }
         private void InsertarPerjudicados(IList<SerPerjudicado> perjudicados, int ref_parte)
         {
-            utilidades.SQL.Sentencia s = GeneraSentenciaEx();
+            RenlaNor.Sentencia s = GeneraSentenciaEx();
             string sql = "INSERT INTO Perjudicados(ref_parte, id, nombre, dni, direccion, poblacion, provincia, cp, mail, tel1, tel2, tel3, tel4, tel5, tel6, comentarios) VALUES (@rp, @id, @nom, @dni, @dir, @pob, @pro, @cp, @mail, @tel1, @tel2, @tel3, @tel4, @tel5, @tel6, @com);";
             foreach (SerPerjudicado p in perjudicados)
             {
-                s.AnyadirParametro("@rp", utilidades.SQL.TipoParametro.Int, ref_parte);
-                s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, p.ID);
-                s.AnyadirParametro("@nom", utilidades.SQL.TipoParametro.StringTEXT, p.Nombre);
-                s.AnyadirParametro("@dni", utilidades.SQL.TipoParametro.StringTEXT, p.DNI);
-                s.AnyadirParametro("@dir", utilidades.SQL.TipoParametro.StringTEXT, p.Direccion);
-                s.AnyadirParametro("@pob", utilidades.SQL.TipoParametro.StringTEXT, p.Poblacion);
-                s.AnyadirParametro("@pro", utilidades.SQL.TipoParametro.StringTEXT, p.Provincia);
-                s.AnyadirParametro("@cp", utilidades.SQL.TipoParametro.StringTEXT, p.CP);
-                s.AnyadirParametro("@mail", utilidades.SQL.TipoParametro.StringTEXT, p.Mail);
-                s.AnyadirParametro("@tel1", utilidades.SQL.TipoParametro.StringTEXT, p.Telefono1);
-                s.AnyadirParametro("@tel2", utilidades.SQL.TipoParametro.StringTEXT, p.Telefono2);
-                s.AnyadirParametro("@tel3", utilidades.SQL.TipoParametro.StringTEXT, p.Telefono3);
-                s.AnyadirParametro("@tel4", utilidades.SQL.TipoParametro.StringTEXT, p.Telefono4);
-                s.AnyadirParametro("@tel5", utilidades.SQL.TipoParametro.StringTEXT, p.Telefono5);
-                s.AnyadirParametro("@tel6", utilidades.SQL.TipoParametro.StringTEXT, p.Telefono6);
-                s.AnyadirParametro("@com", utilidades.SQL.TipoParametro.StringTEXT, p.Comentarios);
+                s.AnyadirParametro("@rp", RenlaNor.TipoParametro.Int32, ref_parte);
+                s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, p.ID);
+                s.AnyadirParametro("@nom", RenlaNor.TipoParametro.NText, p.Nombre);
+                s.AnyadirParametro("@dni", RenlaNor.TipoParametro.NText, p.DNI);
+                s.AnyadirParametro("@dir", RenlaNor.TipoParametro.NText, p.Direccion);
+                s.AnyadirParametro("@pob", RenlaNor.TipoParametro.NText, p.Poblacion);
+                s.AnyadirParametro("@pro", RenlaNor.TipoParametro.NText, p.Provincia);
+                s.AnyadirParametro("@cp", RenlaNor.TipoParametro.NText, p.CP);
+                s.AnyadirParametro("@mail", RenlaNor.TipoParametro.NText, p.Mail);
+                s.AnyadirParametro("@tel1", RenlaNor.TipoParametro.NText, p.Telefono1);
+                s.AnyadirParametro("@tel2", RenlaNor.TipoParametro.NText, p.Telefono2);
+                s.AnyadirParametro("@tel3", RenlaNor.TipoParametro.NText, p.Telefono3);
+                s.AnyadirParametro("@tel4", RenlaNor.TipoParametro.NText, p.Telefono4);
+                s.AnyadirParametro("@tel5", RenlaNor.TipoParametro.NText, p.Telefono5);
+                s.AnyadirParametro("@tel6", RenlaNor.TipoParametro.NText, p.Telefono6);
+                s.AnyadirParametro("@com", RenlaNor.TipoParametro.NText, p.Comentarios);
                 s.Ejecuta(sql);
             }
         }
         public BindingList<SerGremio> ListadoGremios()
         {
             BindingList<SerGremio> l = new BindingList<SerGremio>();
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "SELECT id, nombre FROM gremios;";
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             try
             {
                 while (d.Siguiente())
@@ -1202,7 +1202,7 @@ namespace PPCSiniestros1.Core
         public bool ExisteUsuario(SerBase e)
         {
             string sql = "SELECT id FROM usuarios;";
-            utilidades.SQL.Sentencia s = GeneraSentencia(e);
+            RenlaNor.Sentencia s = GeneraSentencia(e);
             if (s == null)
             {
                 return false;
@@ -1241,13 +1241,13 @@ namespace PPCSiniestros1.Core
         public Usuario GetUsuarioGuardado()
         {
             Usuario u = new Usuario();
-            utilidades.SQL.Sentencia s = GeneraSentencia(u);
+            RenlaNor.Sentencia s = GeneraSentencia(u);
             if (u.Estado == SerEstado.Sin_Conexion_DB)
             {
                 return u;
             }
             string sql = "SELECT id,usuario, password FROM usuarios;";
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
 
             try
             {
@@ -1274,16 +1274,16 @@ namespace PPCSiniestros1.Core
         private bool InsertaUsuario(Usuario u)
         {
             string sql = "UPDATE usuarios SET usuario = @u, password = @p;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
-            s.AnyadirParametro("@u", utilidades.SQL.TipoParametro.String, u.Nombre);
-            s.AnyadirParametro("@p", utilidades.SQL.TipoParametro.String, u.Password);
+            RenlaNor.Sentencia s = GeneraSentencia();
+            s.AnyadirParametro("@u", RenlaNor.TipoParametro.String, u.Nombre);
+            s.AnyadirParametro("@p", RenlaNor.TipoParametro.String, u.Password);
             try
             {
                 if (s.Ejecuta(sql) == 0)
                 {
                     sql = "INSERT INTO usuarios (usuario, password) VALUES (@u, @p);";
-                    s.AnyadirParametro("@u", utilidades.SQL.TipoParametro.String, u.Nombre);
-                    s.AnyadirParametro("@p", utilidades.SQL.TipoParametro.String, u.Password);
+                    s.AnyadirParametro("@u", RenlaNor.TipoParametro.String, u.Nombre);
+                    s.AnyadirParametro("@p", RenlaNor.TipoParametro.String, u.Password);
                     if (s.Ejecuta(sql) == 1)
                     {
                         return true;
@@ -1304,10 +1304,10 @@ namespace PPCSiniestros1.Core
         }
         internal void CargaPerjudicados(SerParte p)
         {
-            utilidades.SQL.Sentencia s = GeneraSentenciaEx();
+            RenlaNor.Sentencia s = GeneraSentenciaEx();
             string sql = "SELECT ref_parte, id, nombre, dni, direccion, poblacion, provincia, cp, mail, tel1, tel2, tel3, tel4, tel5, tel6, comentarios FROM Perjudicados WHERE ref_parte = @rp;";
-            s.AnyadirParametro("@rp", utilidades.SQL.TipoParametro.Int, p.ID);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            s.AnyadirParametro("@rp", RenlaNor.TipoParametro.Int32, p.ID);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             SerPerjudicado sp;
             List<SerPerjudicado> l = new List<SerPerjudicado>();
             while (d.Siguiente())
@@ -1330,7 +1330,7 @@ namespace PPCSiniestros1.Core
                 sp.Telefono6 = d.GetStringNoExcepNulo("tel6");
                 l.Add(sp);
             }
-            p.Perjudicados = UtilidadesCE.Conversor<SerPerjudicado>.IListToArray(l);
+            p.Perjudicados = RenlaNor.Conversor<SerPerjudicado>.IListToArray(l);
         }
         public void GuardaDibujoVacio(string dibujo)
         {
@@ -1343,7 +1343,7 @@ namespace PPCSiniestros1.Core
             GC.Collect();
             GC.WaitForPendingFinalizers();
             int max;
-            if (t == TipoListadoParte.PorEnviar)
+            if (t == TipoListadoParte.Resueltos)
             {
                 max = this.GetNumeroMaximoDePartesPorEnvio();
             }
@@ -1354,7 +1354,7 @@ namespace PPCSiniestros1.Core
             
             BindingList<SerParte> l = new BindingList<SerParte>();
             string sql = "SELECT id, cita, nombre, via, numero, piso, descripcion, provincia, poblacion, codigopostal, tel1, tel2, tel3, ref_gremio, companyia, num_poliza, firma, subidofotos, subidofirma, subidoinfo, subidodibujos, ref_empleado, num_siniestro, num_aviso, tipores, resolucion, tipoinm, tiene_perjudicados, fin_parte, inicio_parte FROM PartesTrabajos";
-            if (t == TipoListadoParte.PorEnviar)
+            if (t == TipoListadoParte.Resueltos)
             {
                 sql += " WHERE tipores <> @tr AND (subidofotos = 0 OR subidofirma = 0 OR subidoinfo = 0 OR subidodibujos = 0)";
             }
@@ -1367,14 +1367,14 @@ namespace PPCSiniestros1.Core
                 sql += " WHERE subidofotos = 1 AND subidofirma = 1 AND subidoinfo = 1 AND subidodibujos = 1";
             }
             sql += " ORDER BY cita ASC;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             try
             {
                 if (t != TipoListadoParte.Enviados)
                 {
-                    s.AnyadirParametro("@tr", utilidades.SQL.TipoParametro.Int, 1);
+                    s.AnyadirParametro("@tr", RenlaNor.TipoParametro.Int32, 1);
                 }
-                utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+                RenlaNor.Datos d = s.EjecutarSentencia(sql);
                 while (d.Siguiente())
                 {
                     if (max != 0 && l.Count == max)
@@ -1503,9 +1503,9 @@ namespace PPCSiniestros1.Core
             GC.Collect();
             GC.WaitForPendingFinalizers();
             string sql = "SELECT id, cita, nombre, via, numero, piso, descripcion, provincia, poblacion, codigopostal, tel1, tel2, tel3, ref_gremio, companyia, num_poliza, firma, subidofotos, subidofirma, subidoinfo, subidodibujos, ref_empleado, num_siniestro, num_aviso, tipores, resolucion, tipoinm, tiene_perjudicados, fin_parte, inicio_parte FROM PartesTrabajos WHERE id = @id;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            RenlaNor.Sentencia s = GeneraSentencia();
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             if (d.Siguiente())
             {
                 SerParte sp = new SerParte();
@@ -1611,7 +1611,7 @@ namespace PPCSiniestros1.Core
         }
         private void BorraUsuarios()
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             s.Ejecuta("DELETE FROM usuarios;");
         }
         public bool HacerLogin(Usuario u)
@@ -1684,24 +1684,24 @@ namespace PPCSiniestros1.Core
         }
         public List<SerBaremo> ListadoBaremos(string tipo, int idgremio)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "SELECT id, nombre, ref_gremio, tipo FROM baremos WHERE 1=1";
             if (!string.IsNullOrEmpty(tipo))
             {
                 sql += " AND tipo LIKE @t";
-                s.AnyadirParametro("@t", utilidades.SQL.TipoParametro.String, tipo);
+                s.AnyadirParametro("@t", RenlaNor.TipoParametro.String, tipo);
             }
             if (idgremio >= 0)
             {
                 sql += " AND ref_gremio = @g";
-                s.AnyadirParametro("@g", utilidades.SQL.TipoParametro.Int, idgremio);
+                s.AnyadirParametro("@g", RenlaNor.TipoParametro.Int32, idgremio);
             }
             sql += " ORDER BY nombre ASC;";
             List<SerBaremo> l = new List<SerBaremo>();
 
             try
             {
-                utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+                RenlaNor.Datos d = s.EjecutarSentencia(sql);
 
                 while (d.Siguiente())
                 {
@@ -1805,7 +1805,7 @@ namespace PPCSiniestros1.Core
                             par = servicioEx.CompruebaParte(serListaPartes.Usuario, par);
                             if (par.Estado == SerEstado.OK)
                             {
-                                if (par.TipoResolucion == SerResoParte.Ninguno)
+                                if (par.TipoResolucion == SerResoParte.Deasignado)
                                 {
                                     payload.PartesDesasignados.Add(this.GetParte(serParte.ID));
                                     this.FuerzaSubido(serParte.ID);
@@ -1827,7 +1827,7 @@ namespace PPCSiniestros1.Core
                     try
                     {
                         if (reducir_dibujos)
-                            this.ReduceImagenesParaEnvio(UtilidadesCE.Conversor<SerParte>.IListToArray(lstPar));
+                            this.ReduceImagenesParaEnvio(RenlaNor.Conversor<SerParte>.IListToArray(lstPar));
                     }
                     catch (Exception ex)
                     {
@@ -1946,9 +1946,9 @@ namespace PPCSiniestros1.Core
                         {
                             continue;
                         }
-                        UtilidadesCE.Convertir.StringAArchivo(partes[x].Dibujos[y], archivo_aux);
-                        UtilidadesCE.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Bmp, archivo_aux, 170, 120, false);
-                        partes[x].Dibujos[y] = UtilidadesCE.Convertir.ArchivoAString(archivo_aux);
+                        RenlaNor.Convertir.StringAArchivo(partes[x].Dibujos[y], archivo_aux);
+                        RenlaNor.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Bmp, archivo_aux, 170, 120, false);
+                        partes[x].Dibujos[y] = RenlaNor.Convertir.ArchivoAString(archivo_aux);
                     }
                 }
 
@@ -1960,9 +1960,9 @@ namespace PPCSiniestros1.Core
                         {
                             continue;
                         }
-                        UtilidadesCE.Convertir.StringAArchivo(sf.Foto, archivo_aux);
-                        UtilidadesCE.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Jpeg, archivo_aux, 340, 240, false);
-                        sf.Foto = UtilidadesCE.Convertir.ArchivoAString(archivo_aux);
+                        RenlaNor.Convertir.StringAArchivo(sf.Foto, archivo_aux);
+                        RenlaNor.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Jpeg, archivo_aux, 340, 240, false);
+                        sf.Foto = RenlaNor.Convertir.ArchivoAString(archivo_aux);
                     }
                 }
 
@@ -2033,9 +2033,9 @@ namespace PPCSiniestros1.Core
 
         private bool FuerzaSubido(int id)
         {
-            utilidades.SQL.Sentencia s = GeneraSentencia();
+            RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "UPDATE PartesTrabajos SET subidofotos = 1, subidofirma = 1, subidoinfo = 1, subidodibujos = 1 WHERE id = @id;";
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             if (s.Ejecuta(sql) > 0)
             {
                 return true;
@@ -2048,7 +2048,7 @@ namespace PPCSiniestros1.Core
             {
                 return;
             }
-            utilidades.SQL.Sentencia s = GeneraSentencia(p);
+            RenlaNor.Sentencia s = GeneraSentencia(p);
             if (s == null)
             {
                 return;
@@ -2063,7 +2063,7 @@ namespace PPCSiniestros1.Core
             {
                 aux = 0;
             }
-            s.AnyadirParametro("@sfot", utilidades.SQL.TipoParametro.Int, aux);
+            s.AnyadirParametro("@sfot", RenlaNor.TipoParametro.Int32, aux);
             if (p.SubidoFirma)
             {
                 aux = 1;
@@ -2072,7 +2072,7 @@ namespace PPCSiniestros1.Core
             {
                 aux = 0;
             }
-            s.AnyadirParametro("@sfir", utilidades.SQL.TipoParametro.Int, aux);
+            s.AnyadirParametro("@sfir", RenlaNor.TipoParametro.Int32, aux);
             if (p.SubidoInfoParte)
             {
                 aux = 1;
@@ -2081,7 +2081,7 @@ namespace PPCSiniestros1.Core
             {
                 aux = 0;
             }
-            s.AnyadirParametro("@sinf", utilidades.SQL.TipoParametro.Int, aux);
+            s.AnyadirParametro("@sinf", RenlaNor.TipoParametro.Int32, aux);
             if (p.SubidoDibujos)
             {
                 aux = 1;
@@ -2090,8 +2090,8 @@ namespace PPCSiniestros1.Core
             {
                 aux = 0;
             }
-            s.AnyadirParametro("@sdib", utilidades.SQL.TipoParametro.Int, aux);
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, p.ID);
+            s.AnyadirParametro("@sdib", RenlaNor.TipoParametro.Int32, aux);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, p.ID);
             if (s.Ejecuta(sql) > 0)
             {
                 p.Estado = SerEstado.OK;
@@ -2106,8 +2106,8 @@ namespace PPCSiniestros1.Core
         private bool ExisteParte(int id)
         {
             string sql = "SELECT * FROM PartesTrabajos WHERE id = @id;";
-            utilidades.SQL.Sentencia s = GeneraSentencia();
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, id);
+            RenlaNor.Sentencia s = GeneraSentencia();
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             return s.EjecutarSentencia(sql).Siguiente();
         }
         public int GetVersionServidor()
@@ -2124,7 +2124,7 @@ namespace PPCSiniestros1.Core
         }
         public int GetNumBaremosMO()
         {
-            utilidades.SQL.Sentencia s = null;
+            RenlaNor.Sentencia s = null;
             try
             {
                 s = GeneraSentencia();
@@ -2134,7 +2134,7 @@ namespace PPCSiniestros1.Core
                 return 0;
             }
             string consulta = "SELECT count(*) AS num FROM baremos WHERE tipo = 'MO';";
-            utilidades.SQL.Datos d;
+            RenlaNor.Datos d;
             try
             {
                 d = s.EjecutarSentencia(consulta);
@@ -2155,14 +2155,14 @@ namespace PPCSiniestros1.Core
 
         public int GetNumBaremosMAT()
         {
-            utilidades.SQL.Sentencia s = null;
+            RenlaNor.Sentencia s = null;
             try
             {
                 s = GeneraSentencia();
             }
             catch { return 0; }
             string consulta = "SELECT count(*) AS num FROM baremos WHERE tipo = 'MAT';";
-            utilidades.SQL.Datos d;
+            RenlaNor.Datos d;
             try
             {
                 d = s.EjecutarSentencia(consulta);
@@ -2205,10 +2205,10 @@ namespace PPCSiniestros1.Core
 
         private bool ModificarFechaCitaDB(SerParte p)
         {
-            utilidades.SQL.Sentencia s = GeneraSentenciaEx();
+            RenlaNor.Sentencia s = GeneraSentenciaEx();
             string sql = "UPDATE PartesTrabajos SET cita = @c WHERE id = @id;";
-            s.AnyadirParametro("@c", utilidades.SQL.TipoParametro.DateTime, p.Cita);
-            s.AnyadirParametro("@id", utilidades.SQL.TipoParametro.Int, p.ID);
+            s.AnyadirParametro("@c", RenlaNor.TipoParametro.DateTime, p.Cita);
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, p.ID);
             try
             {
                 if (s.Ejecuta(sql) > 0)
@@ -2217,12 +2217,12 @@ namespace PPCSiniestros1.Core
                 }
                 else
                 {
-                    throw new UtilidadesCE.ExRegistroNoExiste("El parte " + p.NumeroAviso + " no existe");
+                    throw new RenlaNor.ExRegistroNoExiste("El parte " + p.NumeroAviso + " no existe");
                 }
             }
             catch (Exception e)
             {
-                throw new UtilidadesCE.ExErrorSQL(e.Message);
+                throw new RenlaNor.ExSQL(e.Message);
             }
         }
 
@@ -2249,17 +2249,17 @@ namespace PPCSiniestros1.Core
                         p.MensajeEstado = "";
                         return p;
                     }
-                    catch (UtilidadesCE.ExRegistroNoExiste er)
+                    catch (RenlaNor.ExRegistroNoExiste er)
                     {
                         p.Estado = SerEstado.Parte_No_Valido;
                         p.MensajeEstado = er.Message;
                     }
-                    catch (UtilidadesCE.ExErrorSQL esql)
+                    catch (RenlaNor.ExSQL esql)
                     {
                         p.Estado = SerEstado.Error_DB;
                         p.MensajeEstado = esql.Message;
                     }
-                    catch (UtilidadesCE.ExConexionDB econdb)
+                    catch (RenlaNor.ExConexionDB econdb)
                     {
                         p.Estado = SerEstado.Sin_Conexion_DB;
                         p.MensajeEstado = econdb.Message;
@@ -2302,10 +2302,10 @@ namespace PPCSiniestros1.Core
         private void CargaFotos(SerParte p)
         {
             List<SerFoto> l = null;
-            utilidades.SQL.Sentencia s = GeneraSentenciaEx();
+            RenlaNor.Sentencia s = GeneraSentenciaEx();
             string sql = "SELECT foto, comentario, fecha, tipocli, id_perjudicado FROM Fotos WHERE ref_parte = @r;";
-            s.AnyadirParametro("@r", utilidades.SQL.TipoParametro.Int, p.ID);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(sql);
+            s.AnyadirParametro("@r", RenlaNor.TipoParametro.Int32, p.ID);
+            RenlaNor.Datos d = s.EjecutarSentencia(sql);
             l = new List<SerFoto>();
             while (d.Siguiente())
             {
@@ -2333,7 +2333,7 @@ namespace PPCSiniestros1.Core
             {
                 return false;
             }
-            utilidades.SQL.Sentencia s = null;
+            RenlaNor.Sentencia s = null;
             try
             {
                 s = GeneraSentenciaEx();
@@ -2348,7 +2348,7 @@ namespace PPCSiniestros1.Core
             string com;
             try
             {
-                s.AnyadirParametro("@r", utilidades.SQL.TipoParametro.Int, p.ID);
+                s.AnyadirParametro("@r", RenlaNor.TipoParametro.Int32, p.ID);
                 s.Ejecuta(sql);
 
                 if (p.ListaFotos != null)
@@ -2364,12 +2364,12 @@ namespace PPCSiniestros1.Core
                         {
                             com = sf.Comentario;
                         }
-                        s.AnyadirParametro("@r", utilidades.SQL.TipoParametro.Int, p.ID);
-                        s.AnyadirParametro("@f", utilidades.SQL.TipoParametro.StringTEXT, sf.Foto);
-                        s.AnyadirParametro("@c", utilidades.SQL.TipoParametro.StringNTEXT, com);
-                        s.AnyadirParametro("@fec", utilidades.SQL.TipoParametro.DateTime, sf.Fecha_Hora);
-                        s.AnyadirParametro("@tc", utilidades.SQL.TipoParametro.Int, (int)(sf.Tipo));
-                        s.AnyadirParametro("@per", utilidades.SQL.TipoParametro.Int, sf.Perjudicado);
+                        s.AnyadirParametro("@r", RenlaNor.TipoParametro.Int32, p.ID);
+                        s.AnyadirParametro("@f", RenlaNor.TipoParametro.NText, sf.Foto);
+                        s.AnyadirParametro("@c", RenlaNor.TipoParametro.NVarchar, com);
+                        s.AnyadirParametro("@fec", RenlaNor.TipoParametro.DateTime, sf.Fecha_Hora);
+                        s.AnyadirParametro("@tc", RenlaNor.TipoParametro.Int32, (int)(sf.Tipo));
+                        s.AnyadirParametro("@per", RenlaNor.TipoParametro.Int32, sf.Perjudicado);
                         if (s.Ejecuta(sql) < 1)
                         {
                             p.Estado = SerEstado.Error_Guardando_Foto;
@@ -2404,10 +2404,10 @@ namespace PPCSiniestros1.Core
                     Cursor.Current = Cursors.WaitCursor;
 
                     //Comprimimos la imagen
-                    UtilidadesCE.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Jpeg, ccd.FileName, 320, 340, false);
+                    RenlaNor.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Jpeg, ccd.FileName, 320, 340, false);
 
 
-                    string imagen = UtilidadesCE.Convertir.ArchivoAString(ccd.FileName);
+                    string imagen = RenlaNor.Convertir.ArchivoAString(ccd.FileName);
 
                     SerFoto sf = new SerFoto();
                     sf.Comentario = null;
@@ -2442,14 +2442,14 @@ namespace PPCSiniestros1.Core
         public void BorrarTemporales()
         {
             string consulta = "SELECT id FROM PartesTrabajos WHERE subidofotos = 1 AND subidofirma = 1 AND subidoinfo = 1 AND subidodibujos = 1 AND DATEDIFF(d, cita, '{0}{1}{2}') > @d;";
-            utilidades.SQL.Sentencia s = GeneraSentenciaEx();
+            RenlaNor.Sentencia s = GeneraSentenciaEx();
             List<int> l = new List<int>();
             int dias = this.GetNumeroDiasAntiguedad();
             if (dias == 0)
             {
                 dias = 7;
             }
-            s.AnyadirParametro("@d", utilidades.SQL.TipoParametro.Int, dias);
+            s.AnyadirParametro("@d", RenlaNor.TipoParametro.Int32, dias);
             string mes;
             string dia;
             string año;
@@ -2466,7 +2466,7 @@ namespace PPCSiniestros1.Core
             año = DateTime.Now.Year.ToString();
             año = año.Substring(2);
             consulta = string.Format(consulta, año, mes, dia);
-            utilidades.SQL.Datos d = s.EjecutarSentencia(consulta);
+            RenlaNor.Datos d = s.EjecutarSentencia(consulta);
             while (d.Siguiente())
             {
                 l.Add(d.GetInt32("id"));

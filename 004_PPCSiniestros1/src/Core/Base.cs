@@ -7,8 +7,7 @@ namespace PPCSiniestros1.Core
     using System.Xml;
     using System.Xml.Linq;
     using PPCSiniestros1.InterfazSiniestros;
-    using UtilidadesCE;
-    using utilidades.SQL;
+    using RenlaNor;
 
     internal abstract class Base
     {
@@ -16,14 +15,14 @@ namespace PPCSiniestros1.Core
 
         private static Sentencia con = null;
 
-        private static Servicio s = null;
+        private static InterfazSiniestros.Servicio s = null;
 
         /// <summary>
         /// Keeps one shared Servicio and pings it with HelloWorld before reuse. If the ping fails,
         /// a new proxy is built for the stored URL and pinged again. Errors from that second ping
         /// reach the caller, and s then keeps the proxy that failed.
         /// </summary>
-        protected static Servicio GeneraServicio()
+        protected static InterfazSiniestros.Servicio GeneraServicio()
         {
             if (s != null)
             {
@@ -38,7 +37,7 @@ namespace PPCSiniestros1.Core
             }
             if (s == null)
             {
-                s = new Servicio();
+                s = new InterfazSiniestros.Servicio();
                 s.Url = new App().GetRutaServidor();
                 s.RequestEncoding = Encoding.UTF8;
                 s.HelloWorld();
@@ -50,11 +49,11 @@ namespace PPCSiniestros1.Core
         /// Builds the proxy only when none exists, with no check on an existing one. An exception
         /// from the first HelloWorld still leaves s set.
         /// </summary>
-        protected Servicio GeneraServicioEx()
+        protected InterfazSiniestros.Servicio GeneraServicioEx()
         {
             if (s == null)
             {
-                s = new Servicio();
+                s = new InterfazSiniestros.Servicio();
                 s.Url = new App().GetRutaServidor();
                 s.RequestEncoding = Encoding.UTF8;
                 s.HelloWorld();
@@ -66,7 +65,7 @@ namespace PPCSiniestros1.Core
         /// Same as the static overload, except that a failure is reported through estado instead of
         /// thrown, and null is returned.
         /// </summary>
-        protected Servicio GeneraServicio(SerBase estado)
+        protected InterfazSiniestros.Servicio GeneraServicio(SerBase estado)
         {
             if (s != null)
             {
@@ -103,7 +102,7 @@ namespace PPCSiniestros1.Core
         /// </summary>
         protected static string CadenaConexionBaseDatos()
         {
-            string datasource = UtilidadesCE.Directorios.GetDirectorioAplicacion() + "\\pgasin.sdf";
+            string datasource = RenlaNor.Directorios.GetDirectorioAplicacion() + "\\pgasin.sdf";
             FileInfo info = new FileInfo(datasource);
             if (info.Exists)
             {
@@ -119,7 +118,7 @@ namespace PPCSiniestros1.Core
 
         protected static bool ExisteBaseDeDatos()
         {
-            string datasource = UtilidadesCE.Directorios.GetDirectorioAplicacion() + "\\pgasin.sdf";
+            string datasource = RenlaNor.Directorios.GetDirectorioAplicacion() + "\\pgasin.sdf";
             FileInfo info = new FileInfo(datasource);
             if (info.Exists)
             {
@@ -158,7 +157,7 @@ namespace PPCSiniestros1.Core
             {
                 try
                 {
-                    con = new Sentencia(CadenaConexionBaseDatos(), SGBDTipo.SQLite);
+                    con = new Sentencia(CadenaConexionBaseDatos(), SGBDTipo.SQLServerCe);
                 }
                 catch (Exception exception)
                 {
@@ -279,7 +278,8 @@ namespace PPCSiniestros1.Core
                 XDocument document = new XDocument();
                 XmlDocument document2 = new XmlDocument();
                 document2.XmlResolver = null;
-                document2.Load(GetDirectorioDatos() + "\\ruta.xml");
+                // Read as text: Load(path) would turn the path into a URI, and its backslashes into folders.
+                document2.LoadXml(File.ReadAllText(GetDirectorioDatos() + "\\ruta.xml"));
                 XmlNodeList elementsByTagName = document2.GetElementsByTagName("ruta");
                 XmlNodeList list2 = null;
                 foreach (XmlElement element in elementsByTagName)
@@ -300,7 +300,7 @@ namespace PPCSiniestros1.Core
             SerBase estado = new SerBase();
             try
             {
-                new Servicio { Url = this.GeneraCadenaConexionServidorWeb(host, puerto), RequestEncoding = Encoding.UTF8 }.HelloWorld();
+                new InterfazSiniestros.Servicio { Url = this.GeneraCadenaConexionServidorWeb(host, puerto), RequestEncoding = Encoding.UTF8 }.HelloWorld();
                 estado.Estado = SerEstado.OK;
                 estado.MensajeEstado = "";
                 return estado;
@@ -334,7 +334,7 @@ namespace PPCSiniestros1.Core
         /// </summary>
         protected static string GetDirectorioDatos()
         {
-            string directorioPersonal = UtilidadesCE.Directorios.GetDirectorioPersonal() + "\\";
+            string directorioPersonal = RenlaNor.Directorios.GetDirectorioPersonal() + "\\";
             if (nom_carpeta_datos != "")
             {
                 directorioPersonal = directorioPersonal + nom_carpeta_datos + "\\";
@@ -346,7 +346,7 @@ namespace PPCSiniestros1.Core
                     }
                     catch
                     {
-                        directorioPersonal = UtilidadesCE.Directorios.GetDirectorioPersonal() + "\\";
+                        directorioPersonal = RenlaNor.Directorios.GetDirectorioPersonal() + "\\";
                     }
                 }
             }

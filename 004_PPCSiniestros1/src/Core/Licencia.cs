@@ -2,8 +2,7 @@ namespace PPCSiniestros1.Core
 {
     using System;
     using PPCSiniestros1.InterfazSiniestros;
-    using UtilidadesCE;
-    using utilidades.SQL;
+    using RenlaNor;
 
     /// <summary>
     /// Keeps the last licence result in a static field, so Situacion reads SinConexion until a
@@ -31,13 +30,13 @@ namespace PPCSiniestros1.Core
             {
                 try
                 {
-                    licencia.Identifiacion = UtilidadesCE.Serial.GetSerialNumber();
+                    licencia.Identifiacion = RenlaNor.Serial.GetSerialNumber();
                 }
                 catch
                 {
                     try
                     {
-                        licencia.Identifiacion = UtilidadesCE.Serial.GetSerialNumber2();
+                        licencia.Identifiacion = RenlaNor.Serial.GetSerialNumber2();
                     }
                     catch
                     {
@@ -47,13 +46,13 @@ namespace PPCSiniestros1.Core
             }
             else
             {
-                licencia.Identifiacion = UtilidadesCE.Serial.GetMacAddress();
+                licencia.Identifiacion = RenlaNor.Serial.GetMacAddress();
             }
             if (string.IsNullOrEmpty(licencia.Identifiacion))
             {
                 licencia.Identifiacion = "PDA_Sin_Identificacion";
             }
-            Servicio servicio = null;
+            InterfazSiniestros.Servicio servicio = null;
             try
             {
                 servicio = this.GeneraServicioEx();

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using UtilidadesCE;
+using RenlaNor;
 using PPCSiniestros1.Core;
 using PPCSiniestros1.InterfazSiniestros;
 
@@ -340,7 +340,7 @@ namespace PPCSiniestros1.Forms
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;			
 			if (reducir)
 			{
-				UtilidadesCE.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Bmp, archivoIm, 340, 240, false);
+				RenlaNor.Imagen.CambiarTamaño(System.Drawing.Imaging.ImageFormat.Bmp, archivoIm, 340, 240, false);
 			}
 			return Convertir.ArchivoAString(archivoIm);
 		}
@@ -538,8 +538,8 @@ namespace PPCSiniestros1.Forms
 
 		private void pictureBox1_Paint(object sender, PaintEventArgs e)
 		{
-			UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(ltitulo1, pictureBox1, e.Graphics);
-			UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(label3, pictureBox1, e.Graphics);
+			RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(ltitulo1, pictureBox1, e.Graphics);
+			RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(label3, pictureBox1, e.Graphics);
 		}
 
 		#region Windows Form Designer generated code

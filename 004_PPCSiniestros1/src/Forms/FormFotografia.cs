@@ -5,7 +5,7 @@ namespace PPCSiniestros1.Forms
     using System.Windows.Forms;
     using PPCSiniestros1.Core;
     using PPCSiniestros1.InterfazSiniestros;
-    using UtilidadesCE;
+    using RenlaNor;
 
     public class FormFotografia : Form
     {
@@ -36,7 +36,7 @@ namespace PPCSiniestros1.Forms
 
         private void imagenfondo_Paint(object sender, PaintEventArgs e)
         {
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.ltitulo1, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.ltitulo1, sender as PictureBox, e.Graphics);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace PPCSiniestros1.Forms
         {
             if (parte == null)
             {
-                UtilidadesCE.Mensajes.Error("No se ha seleccionado ningún parte");
+                RenlaNor.Mensajes.Error("No se ha seleccionado ningún parte");
             }
             else
             {
@@ -91,14 +91,14 @@ namespace PPCSiniestros1.Forms
         {
             // Every preview reuses this one file, so each new photo overwrites the previous one on
             // disk.
-            string ruta = UtilidadesCE.Directorios.GetDirectorioAplicacion() + "\\\\aux.jpg";
+            string ruta = RenlaNor.Directorios.GetDirectorioAplicacion() + "\\\\aux.jpg";
             object current = this.serFotoBindingSource.Current;
             try
             {
                 if (current != null)
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    if (UtilidadesCE.Convertir.StringAArchivo((current as SerFoto).Foto, ruta) != null)
+                    if (RenlaNor.Convertir.StringAArchivo((current as SerFoto).Foto, ruta) != null)
                     {
                         this.fotografia.Image = new Bitmap(ruta);
                     }

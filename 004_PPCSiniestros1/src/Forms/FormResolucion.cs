@@ -30,12 +30,12 @@ namespace PPCSiniestros1.Forms
         /// </summary>
         private void imagenfondo_Paint(object sender, PaintEventArgs e)
         {
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.label1, sender as PictureBox, e.Graphics);
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.label2, sender as PictureBox, e.Graphics);
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.label3, sender as PictureBox, e.Graphics);
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.label4, sender as PictureBox, e.Graphics);
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.label5, sender as PictureBox, e.Graphics);
-            UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(this.label6, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.label1, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.label2, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.label3, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.label4, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.label5, sender as PictureBox, e.Graphics);
+            RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(this.label6, sender as PictureBox, e.Graphics);
         }
        
        
@@ -110,7 +110,7 @@ namespace PPCSiniestros1.Forms
                 this.cvisita.SelectedIndex = 0;
             }
 
-            if (this.parte.TipoInmueble == InterfazSiniestros.SerTipoInmueble.NoAsignado)
+            if (this.parte.TipoInmueble == InterfazSiniestros.SerTipoInmueble.Sin_Definir)
             {
                 // These indexes follow the cbTipoVivienda items: blank, Vivienda, Comunidad,
                 // Local.
@@ -332,19 +332,19 @@ namespace PPCSiniestros1.Forms
             // that fails shows its message and returns before parte is changed.
             if (cresolucion.Text == "")
             {
-                UtilidadesCE.Mensajes.Error("Debe de insertar un comentario en la resolución");
+                RenlaNor.Mensajes.Error("Debe de insertar un comentario en la resolución");
                 return;
             }
 
             if (this.cbTipoVivienda.SelectedIndex == 0)
             {
-                UtilidadesCE.Mensajes.Error("No se ha seleccionado el tipo de inmueble");
+                RenlaNor.Mensajes.Error("No se ha seleccionado el tipo de inmueble");
                 return;
             }
 
             if (this.cvisita.SelectedIndex == 0)
             {
-                UtilidadesCE.Mensajes.Error("No se ha seleccionado el tipo de resolución");
+                RenlaNor.Mensajes.Error("No se ha seleccionado el tipo de resolución");
                 return;
             }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PPCSiniestros1.InterfazSiniestros;
-using UtilidadesCE;
+using RenlaNor;
 
 namespace PPCSiniestros1.Forms {
   public partial class FormResolverAviso : Form {
@@ -20,7 +20,7 @@ namespace PPCSiniestros1.Forms {
 
     //Evento Paint de imagenfondo
     private void imagenfondo_Paint(object sender, PaintEventArgs e) {
-      UtilidadesCE.Forms.DibujaUnLabelSobreUnPictureBox(label2, sender as PictureBox, e.Graphics);
+      RenlaNor.Forms.DibujaUnLabelSobreUnPictureBox(label2, sender as PictureBox, e.Graphics);
     }
 
     //Métodos
