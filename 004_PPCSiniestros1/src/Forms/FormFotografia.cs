@@ -290,7 +290,8 @@ namespace PPCSiniestros1.Forms
             base.Controls.Add(this.bcancelar);
             base.Controls.Add(this.baceptar);
             base.Controls.Add(this.imagenfondo);
-            base.Menu = this.mainMenu1;
+            // The menu is empty, and under Mono a form that holds both a menu and a DataGrid fails
+            // to open (its window is lost while the grid is created), so it is not set.
             base.Name = "FormFotografia";
             this.Text = "FormFotografia";
             base.Load += new EventHandler(this.FormFotografia_Load);

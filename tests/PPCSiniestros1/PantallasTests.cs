@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using PPCSiniestros1.Core;
+using PPCSiniestros1.Forms;
+using PPCSiniestros1.InterfazSiniestros;
+using Xunit;
+
+namespace Siniestros.Tests.PPCSiniestros1
+{
+    /// <summary>
+    /// P7: the screens that resolve a parte.
+    /// </summary>
+    public class PantallasTests
+    {
+        private static SerParte Parte()
+        {
+            return new SerParte { ID = 1, IDGremio = 1, Resolucion = "", Firma = "", TipoResolucion = SerResoParte.Ninguna, TipoInmueble = SerTipoInmueble.Sin_Definir };
+        }
+
+        [Fact]
+        public void FormResolucion_RechazaLoIncompletoYEscribeLaEleccion()
+        {
+            PdaPruebas.ConUsuario().CargarBaremos();
+            SerParte parte = Parte();
+            using (var f = Pantallas.Abre<FormResolucion>(("parte", parte)))
+            {
+                Assert.Equal(new[] { "Debe de insertar un comentario en la resolución" }, Pantallas.Pulsa(f, "baceptar_Click"));
+                Pantallas.Control<ComboBox>(f, "cvisita").SelectedIndex = 3;
+                ComboBox respuesta = Pantallas.Control<ComboBox>(f, "crespuesta");
+                respuesta.SelectedIndex = 1;
+                string baremo = ((SerBaremo)respuesta.SelectedItem).Nombre;
+                Pantallas.Pulsa(f, "banadir_Click");
+                Assert.Equal(baremo, Pantallas.Control<TextBox>(f, "cresolucion").Text);
+                Assert.Equal(new[] { "No se ha seleccionado el tipo de inmueble" }, Pantallas.Pulsa(f, "baceptar_Click"));
+                Pantallas.Control<ComboBox>(f, "cbTipoVivienda").SelectedIndex = 3;
+                Pantallas.Control<ComboBox>(f, "cvisita").SelectedIndex = 0;
+                Assert.Equal(new[] { "No se ha seleccionado el tipo de resolución" }, Pantallas.Pulsa(f, "baceptar_Click"));
+                Assert.Equal("", parte.Resolucion);
+                Pantallas.Control<ComboBox>(f, "cvisita").SelectedIndex = 3;
+                Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click"));
+            }
+            Assert.Equal(SerResoParte.Resuelto, parte.TipoResolucion);
+            Assert.Equal(SerTipoInmueble.Local, parte.TipoInmueble);
+            Assert.NotEqual("", parte.Resolucion);
+        }
+
+        [Fact]
+        public void FormResolverAviso_NoGuardaUnParteResueltoSinFirma()
+        {
+            App app = PdaPruebas.ConUsuario();
+            app.Sincronizar();
+            SerParte parte = app.ListadoPartes(TipoListadoParte.NoResueltos, false)[0];
+            parte.Resolucion = "Hecho";
+            parte.TipoResolucion = SerResoParte.Resuelto;
+            using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
+                Assert.Equal(new[] { "El campo de la firma está vacio" }, Pantallas.Pulsa(f, "baceptar_Click_1"));
+            Assert.Empty(app.ListadoPartes(TipoListadoParte.Resueltos, false));
+            parte.Firma = "RklSTUE=";
+            using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
+                Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click_1"));
+            Assert.Equal("Hecho", Assert.Single(app.ListadoPartes(TipoListadoParte.Resueltos, false)).Resolucion);
+        }
+
+        [Fact]
+        public void FormDibujos_GuardaLaFirmaYCadaDibujoEnElParte()
+        {
+            PdaPruebas.Nueva();
+            SerParte parte = Parte();
+            foreach (string opcion in new[] { "firma", "dibujo1", "dibujo2" })
+                using (var f = Pantallas.Abre<FormDibujos>(("parte", parte), ("opcion", opcion)))
+                {
+                    if (opcion == "firma")
+                        Pantallas.Control<TextBox>(f, "tbdni").Text = "12345678Z";
+                    Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click_1"));
+                }
+            foreach (string imagen in new[] { parte.Firma, parte.Dibujos[0], parte.Dibujos[1] })
+                using (Image i = global::RenlaNor.Convertir.Base64AImage(imagen))
+                    Assert.Equal(ImageFormat.Bmp, i.RawFormat);
+            Assert.NotEqual(parte.Firma, parte.Dibujos[0]);
+            Assert.Equal(App.DibujoVacio, parte.Dibujos[1]);
+        }
+
+        [Fact]
+        public void FormFotografia_QuitaLaFotoSeleccionada()
+        {
+            PdaPruebas.Nueva();
+            SerParte parte = Parte();
+            parte.ListaFotos = new[] { new SerFoto { Foto = Foto(Color.Red) }, new SerFoto { Foto = Foto(Color.Blue) } };
+            using (var f = Pantallas.Abre<FormFotografia>(("p", parte)))
+            {
+                Pantallas.Control<BindingSource>(f, "serFotoBindingSource").Position = 1;
+                Pantallas.Pulsa(f, "baceptar_Click_1");
+            }
+            Assert.Equal(Foto(Color.Red), Assert.Single(parte.ListaFotos).Foto);
+        }
+
+        private static string Foto(Color c)
+        {
+            using (var b = new Bitmap(4, 4))
+            {
+                b.SetPixel(0, 0, c);
+                return global::RenlaNor.Convertir.ImageABase64(b, ImageFormat.Jpeg);
+            }
+        }
+    }
+}
