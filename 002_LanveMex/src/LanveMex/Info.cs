@@ -1,4 +1,4 @@
-using Ini;
+using RenlaNor;
 using LanveMex.DataSets;
 using LanveMex.Librerias;
 using LanveMex.Properties;
@@ -748,13 +748,13 @@ namespace LanveMex
             set { ftp = value; }
         }
 
-        private static Ini.IniFile inific;
+        private static IniFile inific;
         private static string LeeValorIni(string seccion, string key)
         {
 
             if (inific == null)
             {
-                inific = new Ini.IniFile(RutaAplicacion + "\\lanvemex.ini");
+                inific = new IniFile(RutaAplicacion + "\\lanvemex.ini");
             }
             return inific.IniReadValue(seccion, key);
 
@@ -767,7 +767,7 @@ namespace LanveMex
             bool guardado = true;
             if (inific == null)
             {
-                inific = new Ini.IniFile(RutaAplicacion + "\\lanvemex.ini");
+                inific = new IniFile(RutaAplicacion + "\\lanvemex.ini");
             }
 
             try

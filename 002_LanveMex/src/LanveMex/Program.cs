@@ -13,7 +13,7 @@ namespace LanveMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new FormActualizador());
+            Application.Run(new frPanel());
         }
     }
 }

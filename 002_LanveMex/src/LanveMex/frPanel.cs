@@ -6,7 +6,6 @@ using System.Security;
 using System.Windows.Forms;
 
 using LanveMex.Librerias;
-using LanveMex.Libreria_IO;
 
 namespace LanveMex
 {
@@ -39,7 +38,7 @@ namespace LanveMex
             ArrayList lSalida = buscaArchivosRuta();
 
             // Vaciamos el repositorio local
-            repositoriolocal.Clear();
+            Info.RepositorioLocal.Clear();
 
             // Ahora procesamos todos los archivos
             // Leemos los registros, extrayendo la ruta del fichero (que será también el código)
@@ -51,14 +50,14 @@ namespace LanveMex
                     string s = sr.ReadLine();
                     if (s != "")
                     {
-                        Aplicaciones.AplicacionRow fila = repositoriolocal.Aplicacion.NewAplicacionRow();
+                        Aplicaciones.AplicacionRow fila = Info.RepositorioLocal.Aplicacion.NewAplicacionRow();
                         fila.Ruta = s;
                         fila.Codigo = s;
-                        repositoriolocal.Aplicacion.Rows.Add(fila);
+                        Info.RepositorioLocal.Aplicacion.Rows.Add(fila);
                     }
                 }
             }
-            repositoriolocal.WriteXml(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + @"\config.xml");
+            Info.RepositorioLocal.WriteXml(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + @"\config.xml");
         }
 
         private ArrayList buscaArchivosRuta()
