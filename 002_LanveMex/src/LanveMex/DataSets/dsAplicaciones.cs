@@ -17,6 +17,16 @@ namespace LanveMex.DataSets
             Tables.Add(tAplicacion = new tAplicacionDataTable());
         }
 
+        /// <summary>
+        /// Lee el archivo con el nombre tal cual, como lo escribe WriteXml: DataSet.ReadXml lo
+        /// tomaría como URI, y fuera de Windows sus '\' como carpetas.
+        /// </summary>
+        public new XmlReadMode ReadXml(string archivo)
+        {
+            using (var f = new System.IO.FileStream(archivo, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                return base.ReadXml(f);
+        }
+
         public class tAplicacionDataTable : DataTable
         {
             public tAplicacionDataTable()

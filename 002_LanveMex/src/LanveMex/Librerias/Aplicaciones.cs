@@ -26,6 +26,16 @@ namespace LanveMex.Librerias
         }
 
         /// <summary>
+        /// Lee el archivo con el nombre tal cual, como lo escribe WriteXml: DataSet.ReadXml lo
+        /// tomaría como URI, y fuera de Windows sus '\' como carpetas.
+        /// </summary>
+        public new XmlReadMode ReadXml(string archivo)
+        {
+            using (var f = new System.IO.FileStream(archivo, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                return base.ReadXml(f);
+        }
+
+        /// <summary>
         /// Tabla cuyas filas son del tipo TFila, con columnas de texto salvo las que se indiquen.
         /// </summary>
         public abstract class Tabla<TFila> : DataTable where TFila : DataRow
