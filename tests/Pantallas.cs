@@ -34,6 +34,14 @@ namespace Siniestros.Tests
         /// </summary>
         public static List<string> Pulsa(Form f, string manejador)
         {
+            return Mensajes(() => f.GetType().GetMethod(manejador, Todo).Invoke(f, new object[] { null, EventArgs.Empty }));
+        }
+
+        /// <summary>
+        /// Runs the action and gives the texts of the message boxes it showed, closing them.
+        /// </summary>
+        public static List<string> Mensajes(Action accion)
+        {
             var textos = new List<string>();
             var t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
@@ -48,7 +56,8 @@ namespace Siniestros.Tests
             t.Start();
             try
             {
-                f.GetType().GetMethod(manejador, Todo).Invoke(f, new object[] { null, EventArgs.Empty });
+                accion();
+                Application.DoEvents();
             }
             finally
             {
