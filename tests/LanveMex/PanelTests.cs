@@ -27,7 +27,7 @@ namespace Siniestros.Tests.PanelLanveMex
         {
             using (frPanel panel = Abre())
             {
-                Assert.Equal(0, Pantallas.Control<BindingSource>(panel, "bsRepositorioLocal").Count);
+                Assert.Empty(Pantallas.Control<BindingSource>(panel, "bsRepositorioLocal"));
                 BindingSource remoto = Pantallas.Control<BindingSource>(panel, "bsRepositorioRemoto");
                 Assert.Equal(2, remoto.Count);
                 Assert.Equal("PGASIN", ((System.Data.DataRowView)remoto[0])["Codigo"]);

@@ -2,7 +2,7 @@ using System;
 using RenlaNor;
 using Xunit;
 
-namespace Siniestros.Tests.RenlaNor
+namespace Siniestros.Tests.Utilidades
 {
     public class BaseDeDatosTests
     {

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using RenlaNor;
 using Xunit;
 
-namespace Siniestros.Tests.RenlaNor
+namespace Siniestros.Tests.Utilidades
 {
     public class FormSingletonTests
     {

@@ -5,7 +5,7 @@ using System.Text;
 using RenlaNor;
 using Xunit;
 
-namespace Siniestros.Tests.RenlaNor
+namespace Siniestros.Tests.Utilidades
 {
     /// <summary>
     /// The public geocoding service is not reachable here: its HTTP answer is replaced, the parser is not.

@@ -5,7 +5,7 @@ using System.IO;
 using RenlaNor;
 using Xunit;
 
-namespace Siniestros.Tests.RenlaNor
+namespace Siniestros.Tests.Utilidades
 {
     public class ImagenesYCifradoTests
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using RenlaNor;
 using Xunit;
 
-namespace Siniestros.Tests.RenlaNor
+namespace Siniestros.Tests.Utilidades
 {
     public class TextosYFechasTests
     {
