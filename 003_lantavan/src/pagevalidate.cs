@@ -57,7 +57,7 @@ namespace lantavan
                         var reader = new StreamReader(httpWebResponse.GetResponseStream());
                         var responseXml = reader.ReadLine();
 
-                        Utilidades.uXml xmlLicence = new Utilidades.uXml(responseXml);
+                        RenlaNor.uXml xmlLicence = new RenlaNor.uXml(responseXml);
                         var typeLicense = xmlLicence.getValueByindex("/response/infolicense/type/text()", 0);
                         var versionPGA = xmlLicence.getValueByindex("/response/infolicense/app/text()", 0);
 

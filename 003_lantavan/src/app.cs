@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace lantavan
+{
+    public partial class App : Application
+    {
+    }
+}
