@@ -35,17 +35,18 @@ namespace InterfazSiniestros2
         }
 
         /// <summary>
-        /// Devuelve el usuario de la base de datos con ese usuario y password, o null.
+        /// Devuelve el usuario de la base de datos con ese usuario y password, o null; en ese caso
+        /// la respuesta r queda como Usuario_No_Valido.
         /// </summary>
-        private static SerUsuario Login(Sentencia s, SerUsuario u)
+        private static SerUsuario Login(Sentencia s, SerUsuario u, SerBase r = null)
         {
             if (u == null)
-                return null;
+                return Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
             s.AnyadirParametro("@u", TipoParametro.String, u.Usuario);
             s.AnyadirParametro("@p", TipoParametro.String, u.Password);
             Datos d = s.EjecutarSentencia("SELECT * FROM usuarios WHERE usuario = @u AND password = @p;");
             if (!d.Siguiente())
-                return null;
+                return Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
             return new SerUsuario
             {
                 ID = d.GetInt32("id"),
@@ -58,10 +59,14 @@ namespace InterfazSiniestros2
             };
         }
 
-        private static void Falla(SerBase r, SerEstado estado, string mensaje)
+        private static SerUsuario Falla(SerBase r, SerEstado estado, string mensaje)
         {
-            r.Estado = estado;
-            r.MensajeEstado = mensaje;
+            if (r != null)
+            {
+                r.Estado = estado;
+                r.MensajeEstado = mensaje;
+            }
+            return null;
         }
 
         private static readonly string usuario_no_valido = "El usuario o password no es correcto";
@@ -121,11 +126,8 @@ namespace InterfazSiniestros2
             {
                 using (Sentencia s = Conecta())
                 {
-                    if (Login(s, u) == null)
-                    {
-                        Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
+                    if (Login(s, u, r) == null)
                         return r;
-                    }
                     Datos d = s.EjecutarSentencia("SELECT valor FROM parametros WHERE nombre = 'version_baremos';");
                     if (!d.Siguiente())
                     {
@@ -163,12 +165,9 @@ namespace InterfazSiniestros2
             {
                 using (Sentencia s = Conecta())
                 {
-                    SerUsuario usuario = Login(s, u);
+                    SerUsuario usuario = Login(s, u, r);
                     if (usuario == null)
-                    {
-                        Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
                         return r;
-                    }
                     s.AnyadirParametro("@id", TipoParametro.Int32, r.ID);
                     s.AnyadirParametro("@e", TipoParametro.Int32, usuario.ID);
                     Datos d = s.EjecutarSentencia("SELECT id FROM partes WHERE id = @id AND ref_empleado = @e;");
@@ -193,12 +192,9 @@ namespace InterfazSiniestros2
             {
                 using (Sentencia s = Conecta())
                 {
-                    SerUsuario usuario = Login(s, u);
+                    SerUsuario usuario = Login(s, u, r);
                     if (usuario == null)
-                    {
-                        Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
                         return r;
-                    }
                     s.AnyadirParametro("@id", TipoParametro.Int32, p.ID);
                     s.AnyadirParametro("@e", TipoParametro.Int32, usuario.ID);
                     s.AnyadirParametro("@reso", TipoParametro.String, p.Resolucion ?? "");
@@ -373,12 +369,9 @@ namespace InterfazSiniestros2
             {
                 using (Sentencia s = Conecta())
                 {
-                    SerUsuario usuario = Login(s, u);
+                    SerUsuario usuario = Login(s, u, r);
                     if (usuario == null)
-                    {
-                        Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
                         return r;
-                    }
                     if (usuario.NoPermitirModificarCita)
                     {
                         Falla(r, SerEstado.Error_Informacion_Invalida, "El usuario no tiene permiso para modificar la cita");
