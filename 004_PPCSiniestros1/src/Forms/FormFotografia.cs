@@ -122,6 +122,17 @@ namespace PPCSiniestros1.Forms
             }
         }
 
+        /// <summary>
+        /// Binds p.ListaFotos again with the grid unbound meanwhile: Mono's DataGrid fails when its
+        /// bound list goes from no rows to some.
+        /// </summary>
+        private void EnlazaFotos()
+        {
+            this.dgFotos.DataSource = null;
+            this.serFotoBindingSource.DataSource = this.p.ListaFotos;
+            this.dgFotos.DataSource = this.serFotoBindingSource;
+        }
+
         private void dgFotos_Click_1(object sender, EventArgs e)
         {
             this.MuestraFoto();
@@ -132,7 +143,7 @@ namespace PPCSiniestros1.Forms
             new App().InsertaFotografia(this.p, this);
             // The list is bound again after capture so the grid and Current pick up any change
             // InsertaFotografia made to p.ListaFotos.
-            this.serFotoBindingSource.DataSource = this.p.ListaFotos;
+            this.EnlazaFotos();
             this.MuestraFoto();
         }
 
@@ -166,7 +177,7 @@ namespace PPCSiniestros1.Forms
                     this.p.ListaFotos = photoArray;
                     // Binding again resets Current, so the preview then shows whichever row the
                     // BindingSource lands on.
-                    this.serFotoBindingSource.DataSource = this.p.ListaFotos;
+                    this.EnlazaFotos();
                     this.MuestraFoto();
                 }
             }

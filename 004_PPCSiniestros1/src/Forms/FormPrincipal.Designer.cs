@@ -350,7 +350,7 @@ namespace PPCSiniestros1.Forms
             // 
             this.label7.Location = new System.Drawing.Point(3, 108);
             this.label7.Size = new System.Drawing.Size(150, 16);
-            this.label7.Text = "Minutos entre sincronizaciones:";
+            this.label7.Text = "Sincronizar cada (min):";
             // 
             // nudMinutos
             // 
