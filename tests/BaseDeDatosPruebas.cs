@@ -9,6 +9,11 @@ namespace Siniestros.Tests
     {
         public const string Servidor = "Server=127.0.0.1;Port=3306;Uid=siniestros;Pwd=siniestros;SslMode=None;";
 
+        /// <summary>
+        /// The database of the web service of 001.
+        /// </summary>
+        public const string Siniestros = Servidor + "Database=siniestros;";
+
         public static string Nueva(string nombre, string sql = null)
         {
             using (var con = new MySqlConnection(Servidor))

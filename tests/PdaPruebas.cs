@@ -37,7 +37,7 @@ namespace Siniestros.Tests
         /// </summary>
         public static void EnServidor(string sql)
         {
-            using (var s = new global::RenlaNor.Sentencia(BaseDeDatosPruebas.Servidor + "Database=siniestros;", global::RenlaNor.SGBDTipo.MySQL))
+            using (var s = new global::RenlaNor.Sentencia(BaseDeDatosPruebas.Siniestros, global::RenlaNor.SGBDTipo.MySQL))
                 s.Ejecuta(sql);
         }
     }

@@ -39,7 +39,9 @@ namespace RenlaNor
 
         public void AnyadirParametro(string nombre, TipoParametro tipo, object valor)
         {
-            DbParameter p = con.CreateCommand().CreateParameter();
+            DbParameter p;
+            using (DbCommand cmd = con.CreateCommand())
+                p = cmd.CreateParameter();
             p.ParameterName = nombre;
             p.DbType = TipoDb(tipo);
             p.Value = valor ?? DBNull.Value;

@@ -12,7 +12,7 @@ namespace Siniestros.Tests.InterfazSiniestros2
         public void Listado_DeCadaTipoDeCompania()
         {
             ServicioPruebas.Url();
-            using (var s = new Sentencia(BaseDeDatosPruebas.Servidor + "Database=siniestros;", SGBDTipo.MySQL))
+            using (var s = new Sentencia(BaseDeDatosPruebas.Siniestros, SGBDTipo.MySQL))
             {
                 Assert.Equal(new[] { "Seguros Norte", "Norte Hogar" }, SerCompania.Listado(s).Select(c => c.Nombre));
                 Assert.Equal(new[] { "Norte Hogar" }, SerSubCompania.Listado(s).Select(c => c.Nombre));

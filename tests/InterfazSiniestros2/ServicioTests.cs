@@ -82,7 +82,7 @@ namespace Siniestros.Tests.InterfazSiniestros2
             SerParte r = s.EnviarParte(p, tecnico);
             Assert.Equal(SerEstado.OK, r.Estado);
             Assert.True(r.SubidoInfoParte);
-            using (var d = new Sentencia(BaseDeDatosPruebas.Servidor + "Database=siniestros;", SGBDTipo.MySQL))
+            using (var d = new Sentencia(BaseDeDatosPruebas.Siniestros, SGBDTipo.MySQL))
             {
                 Datos fila = d.EjecutarSentencia("SELECT resolucion, tipores, tipoinm, firma, (SELECT COUNT(*) FROM dibujos WHERE ref_parte = 1) AS n, (SELECT comentario FROM fotos WHERE ref_parte = 1) AS c FROM partes WHERE id = 1;");
                 Assert.True(fila.Siguiente());

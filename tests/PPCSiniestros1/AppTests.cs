@@ -89,7 +89,7 @@ namespace Siniestros.Tests.PPCSiniestros1
             Assert.Equal(1, p.numpartenv);
             Assert.Equal(0, p.numpartenverr);
             Assert.Equal(2, Assert.Single(p.PartesDesasignados).ID);
-            using (var s = new global::RenlaNor.Sentencia(BaseDeDatosPruebas.Servidor + "Database=siniestros;", global::RenlaNor.SGBDTipo.MySQL))
+            using (var s = new global::RenlaNor.Sentencia(BaseDeDatosPruebas.Siniestros, global::RenlaNor.SGBDTipo.MySQL))
             {
                 global::RenlaNor.Datos d = s.EjecutarSentencia("SELECT resolucion, tipores, firma FROM partes WHERE id = 1;");
                 Assert.True(d.Siguiente());
