@@ -44,7 +44,7 @@ namespace InterfazSiniestros2
                 return Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
             s.AnyadirParametro("@u", TipoParametro.String, u.Usuario);
             s.AnyadirParametro("@p", TipoParametro.String, u.Password);
-            Datos d = s.EjecutarSentencia("SELECT * FROM usuarios WHERE usuario = @u AND password = @p;");
+            Datos d = s.EjecutarSentencia("SELECT * FROM usuarios WHERE usuario = @u AND BINARY password = @p;");
             if (!d.Siguiente())
                 return Falla(r, SerEstado.Usuario_No_Valido, usuario_no_valido);
             return new SerUsuario

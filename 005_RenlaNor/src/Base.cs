@@ -73,11 +73,13 @@ namespace RenlaNor
 
 			if (Base.TipoBD == SGBDTipo.MySQL)
 			{
-				Sentencia s = new Sentencia(Base.CadenaConexionBD, Base.TipoBD);
-				Datos datos = s.EjecutarSentencia("SELECT now() AS ahora;");
-				// Moves to the first row before reading from it.
-				datos.Siguiente();
-				return datos.GetDateTime("ahora");
+				using (Sentencia s = new Sentencia(Base.CadenaConexionBD, Base.TipoBD))
+				{
+					Datos datos = s.EjecutarSentencia("SELECT now() AS ahora;");
+					// Moves to the first row before reading from it.
+					datos.Siguiente();
+					return datos.GetDateTime("ahora");
+				}
 			}
 			else
 				throw new ExApp(string.Format("El tipo de base de datos no es compatible con el métido '{0}'", nameof(GetAhora)));

@@ -29,6 +29,8 @@ namespace Siniestros.Tests.InterfazSiniestros2
         {
             Assert.True(s.ComprobarLogin(tecnico));
             Assert.False(s.ComprobarLogin(ServicioPruebas.Usuario("tecnico", "mala")));
+            Assert.False(s.ComprobarLogin(ServicioPruebas.Usuario("tecnico", "CLAVE")));
+            Assert.False(s.ComprobarLogin(ServicioPruebas.Usuario("tecnico", "clave ")));
             Assert.True(s.GuardarHoraDeInicioDeParte(tecnico));
             Assert.False(s.GuardarHoraDeInicioDeParte(ServicioPruebas.Usuario("fijo")));
             Assert.False(s.GuardarHoraDeInicioDeParte(ServicioPruebas.Usuario("nadie")));

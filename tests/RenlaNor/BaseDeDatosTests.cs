@@ -46,6 +46,14 @@ namespace Siniestros.Tests.Utilidades
         }
 
         [Fact]
+        public void GetAhora_MasVecesQueConexionesTieneElPool()
+        {
+            new Conexion(cadena + "Max Pool Size=5;Connection Timeout=3;").Dispose();
+            for (int i = 0; i < 20; i++)
+                Base.GetAhora();
+        }
+
+        [Fact]
         public void Datos_GettersDeNulos()
         {
             using (var s = new Sentencia(cadena, SGBDTipo.MySQL))
