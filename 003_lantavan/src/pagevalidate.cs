@@ -23,6 +23,7 @@ namespace lantavan
             
             btValidate.Click += BtValidate_Click;
             btContinue.Click += BtContinue_Click;
+            btCancel.Click += BtCancel_Click;
 
             isValidateLicense = false;
         }
@@ -41,6 +42,10 @@ namespace lantavan
             {
                 // ignored
             }
+        }
+        private void BtCancel_Click(object sender, RoutedEventArgs e)
+        {
+            Window.GetWindow(this).Close();
         }
         private void BtValidate_Click(object sender, RoutedEventArgs e)
         {

@@ -115,9 +115,7 @@ namespace RenlaNor
             var bin = Convert.FromBase64String(cadena);
             try
             {
-                // OpenOrCreate does not truncate. If ruta already holds a longer file, its
-                // trailing bytes remain after the new data.
-                using (var fs = new FileStream(ruta, FileMode.OpenOrCreate, FileAccess.Write))
+                using (var fs = new FileStream(ruta, FileMode.Create, FileAccess.Write))
                 {
                     using (var bw = new BinaryWriter(fs))
                     {

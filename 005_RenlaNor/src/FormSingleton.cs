@@ -28,8 +28,8 @@ namespace RenlaNor {
                // between the first check and acquiring the lock.
                if (formsingleton == null || formsingleton.IsDisposed) {
                   formsingleton = new TForm();
-                  // Because this handler cancels every close, closing the form only hides it, and
-                  // the same instance comes back on the next call.
+                  // Because this handler cancels the user's close, closing the form only hides it,
+                  // and the same instance comes back on the next call.
                   formsingleton.FormClosing += formsingleton_FormClosing;
                }
                else {
@@ -54,9 +54,12 @@ namespace RenlaNor {
       private static void formsingleton_FormClosing(Object sender, FormClosingEventArgs e) {
          // Evitamos que el formulario se cierre
          // lo hacemos aqui, para permitir cierre de formularios mdiparentchild
+         // Only the user's close of this form is cancelled; closing the MDI parent or the
+         // application goes through.
+         if (e.CloseReason != CloseReason.UserClosing)
+            return;
          formsingleton.Visible = false;
-         // Every close request is cancelled whatever its CloseReason. The form is only hidden, so
-         // IsDisposed stays false and its state survives.
+         // The form is only hidden, so IsDisposed stays false and its state survives.
          e.Cancel = true;
       }
 

@@ -46,14 +46,13 @@ namespace RenlaNor {
             // A reply that is not exactly four comma-separated fields leaves every value at 0 and
             // both descriptions set to unknown.
             if (p.EsGeoLocalizador(resultado)) {
-               // Convert.ToDecimal reads with the current culture. The '.' in the coordinates is
-               // taken as a decimal point only where that culture uses '.' for decimals.
+               // The coordinates use '.' for decimals, so they are read in the invariant culture.
                gl.CodRespuesta = Convert.ToInt32(p.Grupos[0]);
                // Precision codes 1 to 8 map to levels from country to exact address. Code 0 or
                // anything above 8 reads as unknown.
                gl.CodPrecision = Convert.ToInt32(p.Grupos[1]);
-               gl.Latitud = Convert.ToDecimal(p.Grupos[2]);
-               gl.Longitud = Convert.ToDecimal(p.Grupos[3]);
+               gl.Latitud = Convert.ToDecimal(p.Grupos[2], System.Globalization.CultureInfo.InvariantCulture);
+               gl.Longitud = Convert.ToDecimal(p.Grupos[3], System.Globalization.CultureInfo.InvariantCulture);
 
                // determinación del código de respuesta
                if (gl.CodRespuesta == 200)

@@ -23,7 +23,7 @@ namespace RenlaNor {
       /// </summary>
       /// <returns></returns>
       public static String RutaEnsamblado(Type tipo) {
-         return Path.GetDirectoryName(Assembly.GetAssembly(tipo).CodeBase.Replace("file:///", ""));
+         return Path.GetDirectoryName(new Uri(Assembly.GetAssembly(tipo).CodeBase).LocalPath);
       }
 
       /// <summary>

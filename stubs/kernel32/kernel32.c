@@ -3,7 +3,8 @@
  * Built by 005_RenlaNor/RenlaNor.csproj with gcc as libkernel32.so beside each program.
  * INI rules: [section] and key=value lines, names compared without case; a missing file,
  * section or key gives the default; a write creates the file, the section and the key, or
- * replaces the key's value. */
+ * replaces the key's value; as on Windows, a null value deletes the key and a null key deletes
+ * the section. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -81,17 +82,20 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
         while (fgets(linea, sizeof linea, f) != NULL) {
             strcpy(copia, linea);
             if ((nombre = seccion_de(copia)) != NULL) {
-                if (dentro && !hecho) {
+                if (dentro && !hecho && key != NULL && val != NULL) {
                     /* The key was not in its section: it goes at the section's end. */
                     ANYADE(key); ANYADE("="); ANYADE(val); ANYADE("\n");
                     hecho = 1;
                 }
                 dentro = strcasecmp(nombre, section) == 0;
                 vista |= dentro;
+                if (dentro && key == NULL) continue;
+            } else if (dentro && key == NULL) {
+                continue;
             } else if (dentro && !hecho) {
                 strcpy(copia, linea);
                 if ((nombre = clave_de(copia, &valor)) != NULL && strcasecmp(nombre, key) == 0) {
-                    ANYADE(key); ANYADE("="); ANYADE(val); ANYADE("\n");
+                    if (val != NULL) { ANYADE(key); ANYADE("="); ANYADE(val); ANYADE("\n"); }
                     hecho = 1;
                     continue;
                 }
@@ -101,7 +105,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
         }
         fclose(f);
     }
-    if (!hecho) {
+    if (!hecho && key != NULL && val != NULL) {
         if (!vista) { ANYADE("["); ANYADE(section); ANYADE("]\n"); }
         ANYADE(key); ANYADE("="); ANYADE(val); ANYADE("\n");
     }

@@ -8,6 +8,8 @@ namespace Siniestros.Tests.Utilidades
     {
         private class Hija : Form { }
 
+        private class Otra : Form { }
+
         [Fact]
         public void R11_UnaSolaInstanciaDelFormularioHijo()
         {
@@ -24,6 +26,18 @@ namespace Siniestros.Tests.Utilidades
                 Assert.Same(primera, padre.MdiChildren[0]);
                 Assert.True(primera.Visible);
             }
+        }
+
+        [Fact]
+        public void ElPadreSeCierraConLaHijaAbierta()
+        {
+            var padre = new Form { IsMdiContainer = true };
+            padre.Show();
+            FormSingleton<Otra>.Muestra(padre);
+            Form hija = padre.MdiChildren[0];
+            padre.Close();
+            Assert.True(padre.IsDisposed);
+            Assert.True(hija.IsDisposed);
         }
     }
 }

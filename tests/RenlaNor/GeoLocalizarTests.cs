@@ -52,6 +52,23 @@ namespace Siniestros.Tests.Utilidades
         }
 
         [Fact]
+        public void Geocodificacion_CoordenadasIgualesEnCualquierCultura()
+        {
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+            try
+            {
+                GeoLocalizacion g = Consulta("Madrid", "200,4,40.4168,-3.7038");
+                Assert.Equal(40.4168m, g.Latitud);
+                Assert.Equal(-3.7038m, g.Longitud);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+            }
+        }
+
+        [Fact]
         public void Geocodificacion_RespuestaNoReconocidaYCodigosDesconocidos()
         {
             GeoLocalizacion g = Consulta("x", "602,0,0.0,0.0");

@@ -40,6 +40,15 @@ namespace Siniestros.Tests.Utilidades
         }
 
         [Fact]
+        public void StringAArchivo_UnArchivoCortoSobreOtroMasLargo()
+        {
+            string archivo = Path.Combine(Path.GetTempPath(), "r6_" + Guid.NewGuid().ToString("N"));
+            File.WriteAllBytes(archivo, new byte[10]);
+            Convertir.StringAArchivo("AQID", archivo);
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(archivo));
+        }
+
+        [Fact]
         public void R7_HashMD5YNumeroDePDAs()
         {
             Assert.Equal("900150983CD24FB0D6963F7D28E17F72", uCrypt.CreateMD5Hash("abc"));
@@ -68,6 +77,17 @@ namespace Siniestros.Tests.Utilidades
             Assert.Equal("21", ini.IniReadValue("Otra", "Puerto"));
             Assert.Equal("", ini.IniReadValue("Otra", "Servidor"));
             Assert.Equal("[General]\nServidor=127.0.0.1\nPuerto=80\n[Otra]\nPuerto=21\n", File.ReadAllText(ruta));
+        }
+
+        [Fact]
+        public void IniFile_ValorNuloBorraLaClaveYClaveNulaLaSeccion()
+        {
+            string ruta = Path.Combine(Path.GetTempPath(), "r8_" + Guid.NewGuid().ToString("N") + ".ini");
+            File.WriteAllText(ruta, "[General]\nServidor=localhost\nPuerto=80\n[Otra]\nPuerto=21\n");
+            var ini = new IniFile(ruta);
+            ini.IniWriteValue("General", "Servidor", null);
+            ini.IniWriteValue("Otra", null, null);
+            Assert.Equal("[General]\nPuerto=80\n", File.ReadAllText(ruta));
         }
     }
 }

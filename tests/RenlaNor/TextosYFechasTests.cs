@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using RenlaNor;
 using Xunit;
 
@@ -64,6 +65,12 @@ namespace Siniestros.Tests.Utilidades
             Assert.Equal("C_\\datos_x", Ruta.eliminarCaracteresNoPermitidos("C:\\datos?x", "_"));
             Assert.Equal(@"\\srv\datos", Ruta.eliminarSubcarpetasDeRecursoCompartido(@"\\srv\datos\a\b"));
             Assert.EndsWith("/", Ruta.IncluirDelimitador("/tmp"));
+        }
+
+        [Fact]
+        public void RutaEnsamblado_CarpetaAbsolutaDelEnsamblado()
+        {
+            Assert.Equal(Path.GetDirectoryName(typeof(Ruta).Assembly.Location), Ruta.RutaEnsamblado(typeof(Ruta)));
         }
 
         [Fact]
