@@ -11,13 +11,13 @@ namespace Siniestros.Tests.PanelLanveMex
     public class EsquemaTests
     {
         private const string Vieja =
-            "CREATE TABLE t1 (id int(11) NOT NULL auto_increment, nombre varchar(10) NOT NULL DEFAULT '', PRIMARY KEY (id));" +
-            "CREATE TABLE t2 (a int(11) NOT NULL, b int(11) NOT NULL DEFAULT 0, PRIMARY KEY (a));" +
+            "CREATE TABLE t1 (id int(11) NOT NULL auto_increment, nombre varchar(10) NOT NULL DEFAULT '', precio decimal(10,2) NULL, PRIMARY KEY (id));" +
+            "CREATE TABLE t2 (a int(11) NOT NULL, b int(11) NOT NULL DEFAULT 0, c int(11) NOT NULL, PRIMARY KEY (a));" +
             "CREATE TABLE t4 (k int(11) NOT NULL, PRIMARY KEY (k));" +
             "INSERT INTO t1 (nombre) VALUES ('uno');";
         private const string Nueva =
-            "CREATE TABLE t1 (id int(11) NOT NULL auto_increment, nombre varchar(20) NOT NULL DEFAULT '', nuevo int(11) NULL, PRIMARY KEY (id));" +
-            "CREATE TABLE t2 (a int(11) NOT NULL, b int(11) NOT NULL DEFAULT 0, PRIMARY KEY (a, b));" +
+            "CREATE TABLE t1 (id int(11) NOT NULL auto_increment, nombre varchar(20) NOT NULL DEFAULT '', precio decimal(10,2) NULL, nuevo int(11) NULL, PRIMARY KEY (id));" +
+            "CREATE TABLE t2 (a int(11) NOT NULL, b int(11) NOT NULL DEFAULT 0, c bigint(20) NOT NULL, d decimal(10,2) NOT NULL, PRIMARY KEY (a, b));" +
             "CREATE TABLE t3 (x varchar(5) NOT NULL DEFAULT 'x');" +
             "CREATE TABLE t4 (k int(11) NOT NULL auto_increment, PRIMARY KEY (k));";
 
@@ -33,6 +33,22 @@ namespace Siniestros.Tests.PanelLanveMex
                 Assert.Contains(obtenida.Tablas.Cast<Tabla>(), o => o.Equals(t));
         }
 
+        /// <summary>
+        /// Every column as the server has it: table, name, full type, nullability and default.
+        /// </summary>
+        private static string Columnas(string cadena)
+        {
+            var texto = new System.Text.StringBuilder();
+            using (var s = new RenlaNor.Sentencia(cadena, RenlaNor.SGBDTipo.MySQL))
+            {
+                RenlaNor.Datos d = s.EjecutarSentencia("SELECT CONCAT_WS(' ', table_name, column_name, column_type, is_nullable, IFNULL(column_default, '-')) AS c " +
+                    "FROM information_schema.columns WHERE table_schema = DATABASE() ORDER BY table_name, column_name;");
+                while (d.Siguiente())
+                    texto.AppendLine(d.GetString("c"));
+            }
+            return texto.ToString();
+        }
+
         [Fact]
         public void L5_CompararEsquemasYGenerarElAlter()
         {
@@ -43,6 +59,8 @@ namespace Siniestros.Tests.PanelLanveMex
             ArrayList alter = bdVieja.getAlter(Carga(nueva));
             Assert.Contains("ALTER TABLE `t1` CHANGE `nombre` `nombre` varchar(20) NOT NULL DEFAULT '';", alter.Cast<string>());
             Assert.Contains("ALTER TABLE `t1` ADD COLUMN `nuevo` int(11) NULL;", alter.Cast<string>());
+            Assert.Contains("ALTER TABLE `t2` CHANGE `c` `c` bigint(20) NOT NULL;", alter.Cast<string>());
+            Assert.Contains("ALTER TABLE `t2` ADD COLUMN `d` decimal(10,2) NOT NULL;", alter.Cast<string>());
             Assert.Contains("ALTER TABLE `t2` DROP PRIMARY KEY;", alter.Cast<string>());
             Assert.Contains("ALTER TABLE `t2` ADD CONSTRAINT `pk_t2` PRIMARY KEY (`a`,`b`);", alter.Cast<string>());
             Assert.Contains("ALTER TABLE `t4`  MODIFY COLUMN `k` int(11) AUTO_INCREMENT;", alter.Cast<string>());
@@ -53,6 +71,7 @@ namespace Siniestros.Tests.PanelLanveMex
                 foreach (string sentencia in alter)
                     s.Ejecuta(sentencia);
             Iguales(Carga(nueva), Carga(vieja));
+            Assert.Equal(Columnas(nueva), Columnas(vieja));
             Assert.Empty(Carga(vieja).getAlter(Carga(nueva)));
         }
 
@@ -84,7 +103,7 @@ namespace Siniestros.Tests.PanelLanveMex
             Assert.False(estrecho.Equals(ancho));
             Assert.Equal("'x'", new Campo("v", "varchar(5)", "x", "", false).ValorPorDefecto);
             Assert.Equal("NULL", new Campo("v", "varchar(5)", null, "", true).ValorPorDefecto);
-            Assert.Equal("CHANGE `n` `n` bigint(20) NULL DEFAULT NULL", new Campo("n", "int(11)", null, "", true).Alter(new Campo("n", "bigint(20)", null, "", true)));
+            Assert.Equal("CHANGE `n` `n` bigint(20) NULL", new Campo("n", "int(11)", null, "", true).Alter(new Campo("n", "bigint(20)", null, "", true)));
         }
 
         [Fact]
@@ -116,6 +135,8 @@ namespace Siniestros.Tests.PanelLanveMex
             Assert.True(new ActualizadorDB("lanvemexlocal", externa + "Port=3306;", "Empresa", new ArrayList()).actualiza());
 
             Iguales(Carga(externa), Carga(local));
+            Assert.Equal(Columnas(externa), Columnas(local));
+            Assert.Empty(Carga(local).getAlter(Carga(externa)));
             using (var s = new RenlaNor.Sentencia(local, RenlaNor.SGBDTipo.MySQL))
             {
                 RenlaNor.Datos d = s.EjecutarSentencia("SELECT nombre FROM t1;");

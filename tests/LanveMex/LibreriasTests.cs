@@ -81,7 +81,6 @@ namespace Siniestros.Tests.PanelLanveMex
         [Fact]
         public void L8_RegistroDeInicioYDeODBC()
         {
-            RegistroPruebas.CreaClavesBase();
             Assert.True(EllaRo.Funciones.Registro.ponerEnInicio("LanveMexPrueba", "/opt/mi programa/lanvemex.exe"));
             Assert.Equal("\"/opt/mi programa/lanvemex.exe\"", EllaRo.Funciones.Registro.comprobarEnInicio("LanveMexPrueba"));
             Assert.True(EllaRo.Funciones.Registro.quitarDeInicio("LanveMexPrueba"));
@@ -100,7 +99,7 @@ namespace Siniestros.Tests.PanelLanveMex
         [Fact]
         public void L9_SentenciasPorODBC()
         {
-            var ejecuta = new Librerias.Ejecuta("cualquiera");
+            var ejecuta = new Librerias.Ejecuta("odbcpgasin");
             ejecuta.Query("DROP TABLE IF EXISTS odbc_prueba;");
             Assert.False(ejecuta.Query("CREATE TABLE odbc_prueba (id int(11) NOT NULL, nombre varchar(10) NULL, PRIMARY KEY (id));"));
             Assert.True(LanveMex.Ejecuta.Query("INSERT INTO odbc_prueba VALUES (1, 'uno'), (2, 'dos');"));
@@ -115,6 +114,23 @@ namespace Siniestros.Tests.PanelLanveMex
             Tabla t = Assert.Single(bd.Tablas.ToArray(), x => ((Tabla)x).Nombre == "odbc_prueba") as Tabla;
             Assert.Equal("id", ((Campo)Assert.Single(t.PKs.ToArray())).Nombre);
             Assert.Throws<Exception>(() => new Librerias.Conexion("noexiste"));
+        }
+
+        [Fact]
+        public void Ejecuta_SeConectaAlDSNQueRecibe()
+        {
+            BaseDeDatosPruebas.Nueva("lanvemex_odbc2");
+            string ini = Path.Combine(Path.GetTempPath(), "odbc_" + Guid.NewGuid().ToString("N") + ".ini");
+            File.WriteAllText(ini, "[odbcsegundo]\nDriver = MariaDB Unicode\nServer = 127.0.0.1\nPort = 3306\nUser = siniestros\nPassword = siniestros\nDatabase = lanvemex_odbc2\n");
+            Environment.SetEnvironmentVariable("ODBCINI", ini);
+            try
+            {
+                Assert.Equal("lanvemex_odbc2", new Librerias.Ejecuta("odbcsegundo").sQuery("SELECT DATABASE();"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ODBCINI", null);
+            }
         }
 
         [Fact]

@@ -65,7 +65,6 @@ namespace Siniestros.Tests.PanelLanveMex
         [Fact]
         public void L3_InstalarUnProductoConSusDependencias()
         {
-            RegistroPruebas.CreaClavesBase();
             using (frPanel panel = Abre())
             using (frInstala instala = Pantallas.Abre<frInstala>(("codigo", "PGASIN")))
             {

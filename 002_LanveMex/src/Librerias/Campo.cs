@@ -180,9 +180,9 @@ namespace Librerias
         public Campo(Campo c)
         {
             this.nombre = c.nombre;
-            // partedecimal is not copied, so a copy always has a decimal part of 0.
             this.tipo = c.tipo;
             this.tamanyo = c.tamanyo;
+            this.partedecimal = c.partedecimal;
             this.defecto = c.defecto;
             this.extra = c.extra;
             this.permitenulo = c.permitenulo;
@@ -358,17 +358,13 @@ namespace Librerias
                 if (temp.ValorPorDefecto != c.ValorPorDefecto)
                     temp.defecto = c.defecto;
 
-                // A NULL default forces the column to accept nulls so the statement is valid.
-                if (temp.ValorPorDefecto == "NULL" && !temp.permitenulo )
-                    temp.permitenulo = true;
-
                 if (temp.permitenulo)
                     salida += " NULL";
                 else
                     salida += " NOT NULL";
 
-                // A null default comes out as "DEFAULT NULL" here, unlike getDefinicion.
-                if (temp.ValorPorDefecto != "")
+                // As in getDefinicion, a column with no default gets no DEFAULT clause.
+                if (temp.defecto != null && temp.ValorPorDefecto != "")
                     salida = salida + " DEFAULT " + temp.ValorPorDefecto;
 
 

@@ -7,12 +7,9 @@ namespace Librerias
     {
         private Conexion con;
 
-        /// <summary>
-        /// The nombreDSN argument is ignored, and this always connects to a fixed DSN.
-        /// </summary>
         public Ejecuta(string nombreDSN)
         {
-            this.con = new Conexion("odbcpgasin");
+            this.con = new Conexion(nombreDSN);
         }
 
         public Ejecuta(Conexion conex)
