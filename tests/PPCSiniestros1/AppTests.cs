@@ -41,6 +41,18 @@ namespace Siniestros.Tests.PPCSiniestros1
         }
 
         [Fact]
+        public void SetServidor_LaLicenciaYElLoginUsanElServidorNuevo()
+        {
+            App app = PdaPruebas.Nueva();
+            var url = new Uri(ServicioPruebas.Url());
+            app.SetServidor("127.0.0.1", "1");
+            Assert.False(app.HacerLogin(new Usuario { Nombre = "tecnico", Password = "clave" }));
+            app.SetServidor(url.Host, url.Port.ToString());
+            Assert.Equal(SerSituacionLicencia.Inactivo, Licencia.Situacion);
+            Assert.True(app.HacerLogin(new Usuario { Nombre = "tecnico", Password = "clave" }));
+        }
+
+        [Fact]
         public void P3_EntrarYSalir()
         {
             App app = PdaPruebas.Nueva();

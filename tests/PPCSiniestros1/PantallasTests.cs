@@ -96,6 +96,55 @@ namespace Siniestros.Tests.PPCSiniestros1
             Assert.Equal(Foto(Color.Red), Assert.Single(parte.ListaFotos).Foto);
         }
 
+        [Fact]
+        public void PantallasModales_SeCierranVariasVecesSinQueTermineElProceso()
+        {
+            PdaPruebas.Nueva();
+            for (int i = 0; i < 3; i++)
+                Cerrando(() => FormResolverAviso.Muestra(Parte()), "bescribir_Click_1", "bfirmar_Click_1", "bdibujar_Click_1", "bdibujar2_Click_1", "bcamara_Click_1");
+            Cerrando(() => FormComentarioFoto.Mostrar(new SerFoto { Comentario = "" }, null));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>
+        /// Runs the action while a timer presses the given buttons of FormResolverAviso, one at a
+        /// time, and closes every other modal form it finds on top, then FormResolverAviso itself.
+        /// </summary>
+        private static void Cerrando(Action muestra, params string[] botones)
+        {
+            var pendientes = new System.Collections.Generic.Queue<string>(botones);
+            bool pulsando = false;
+            using (var t = new Timer { Interval = 100 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    Form arriba = null;
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal)
+                            arriba = f;
+                    if (arriba == null || (arriba is FormResolverAviso && pulsando))
+                        return;
+                    if (arriba is FormResolverAviso && pendientes.Count > 0)
+                    {
+                        pulsando = true;
+                        var boton = arriba.GetType().GetMethod(pendientes.Dequeue(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                        arriba.BeginInvoke(new Action(() =>
+                        {
+                            boton.Invoke(arriba, new object[] { null, EventArgs.Empty });
+                            pulsando = false;
+                        }));
+                    }
+                    else
+                        arriba.Close();
+                };
+                t.Start();
+                muestra();
+            }
+        }
+
         private static string Foto(Color c)
         {
             using (var b = new Bitmap(4, 4))

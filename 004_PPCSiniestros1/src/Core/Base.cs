@@ -252,18 +252,19 @@ namespace PPCSiniestros1.Core
                 {
                     Base.s.Url = s;
                 }
-                Licencia licencia = new Licencia();
-                try
-                {
-                    licencia.ValidaLicencia();
-                }
-                catch
-                {
-                }
             }
             finally
             {
                 writer.Close();
+            }
+            // Once ruta.xml is closed, so that the check reads the route just saved.
+            Licencia licencia = new Licencia();
+            try
+            {
+                licencia.ValidaLicencia();
+            }
+            catch
+            {
             }
         }
 

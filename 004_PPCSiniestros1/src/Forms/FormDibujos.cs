@@ -56,10 +56,12 @@ namespace PPCSiniestros1.Forms
 		/// </summary>
 		public static void Mostrar(SerParte parte, string opc)
 		{
-			FormDibujos f = new FormDibujos();
-			f.parte = parte;
-			f.opcion = opc;
-			f.ShowDialog();
+			using (FormDibujos f = new FormDibujos())
+			{
+				f.parte = parte;
+				f.opcion = opc;
+				f.ShowDialog();
+			}
 		}
 
 		private void bblanco_Click(object sender, System.EventArgs e)

@@ -43,14 +43,15 @@ namespace PPCSiniestros1.Forms
         {
             // The object initializer assigns parte before ShowDialog, so parte is already set when
             // FormResolucion_Load runs.
-            var f = new FormResolucion()
+            using (var f = new FormResolucion()
             {
                 parte = parte
-            };
-
-            // Modal. Accepting writes straight into the passed parte, and no result is returned to
-            // the caller.
-            f.ShowDialog();
+            })
+            {
+                // Modal. Accepting writes straight into the passed parte, and no result is returned to
+                // the caller.
+                f.ShowDialog();
+            }
         }
         #endregion
 

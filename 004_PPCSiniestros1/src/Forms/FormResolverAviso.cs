@@ -28,8 +28,8 @@ namespace PPCSiniestros1.Forms {
     public static void Muestra(SerParte p) {
       Cursor.Current = Cursors.WaitCursor;
       // The private constructor means the form is only opened here, already bound to a job.
-      var formResolverAviso = new FormResolverAviso { parte = p };
-      formResolverAviso.ShowDialog();
+      using (var formResolverAviso = new FormResolverAviso { parte = p })
+        formResolverAviso.ShowDialog();
     }
     #endregion
 
