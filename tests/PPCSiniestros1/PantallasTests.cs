@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Linq;
 using System.Windows.Forms;
 using PPCSiniestros1.Core;
 using PPCSiniestros1.Forms;
@@ -94,6 +95,50 @@ namespace Siniestros.Tests.PPCSiniestros1
                 Pantallas.Pulsa(f, "baceptar_Click_1");
             }
             Assert.Equal(Foto(Color.Red), Assert.Single(parte.ListaFotos).Foto);
+        }
+
+        [Fact]
+        public void PantallasDeResolucion_MuestranSusBotonesEnteros()
+        {
+            PdaPruebas.Nueva();
+            using (var f = Pantallas.Abre<FormResolverAviso>(("parte", Parte())))
+                Enteros(f, "baceptar", "bcancelar");
+            using (var f = Pantallas.Abre<FormResolucion>(("parte", Parte())))
+                Enteros(f, "baceptar", "bcancelar");
+            using (var f = Pantallas.Abre<FormDibujos>(("parte", Parte()), ("opcion", "firma")))
+                Enteros(f, "baceptar", "blimpiar", "bcancelar", "bverde", "bmarron");
+        }
+
+        private static void Enteros(Form f, params string[] controles)
+        {
+            foreach (string c in controles)
+                Assert.True(f.ClientRectangle.Contains(Pantallas.Control<Control>(f, c).Bounds), f.GetType().Name + "." + c);
+        }
+
+        [Fact]
+        public void FormPrincipal_CitaNegadaDejaLaHoraAnteriorEnLaLista()
+        {
+            App app = PdaPruebas.Nueva();
+            Assert.True(app.HacerLogin(new Usuario { Nombre = "fijo", Password = "clave" }));
+            app.Sincronizar();
+            using (var f = Pantallas.Abre<FormPrincipal>())
+            {
+                Pantallas.Control<ComboBox>(f, "cbTipoListado").SelectedItem = TipoListadoParte.NoResueltos;
+                ListBox lista = Pantallas.Control<ListBox>(f, "lbPartes");
+                lista.SelectedItem = lista.Items.Cast<SerParte>().Single(x => x.ID == 3);
+                DateTime antes = ((SerParte)lista.SelectedItem).Cita;
+                Pantallas.Control<DateTimePicker>(f, "dtCita").Value = new DateTime(2030, 5, 6, 9, 30, 0);
+                Assert.Single(Pantallas.Pulsa(f, "bCambiarCita_Click"));
+                Assert.Equal(antes, lista.Items.Cast<SerParte>().Single(x => x.ID == 3).Cita);
+            }
+        }
+
+        [Fact]
+        public void FormPrincipal_SincronizarSinUsuarioDiceElMotivo()
+        {
+            PdaPruebas.Nueva();
+            using (var f = Pantallas.Abre<FormPrincipal>())
+                Assert.Equal(new[] { "Para sincronizar debe haber un usuario logueado" }, Pantallas.Pulsa(f, "bSincronizar_Click"));
         }
 
         [Fact]

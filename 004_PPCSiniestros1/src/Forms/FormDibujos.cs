@@ -807,7 +807,7 @@ namespace PPCSiniestros1.Forms
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.AutoScroll = true;
+			// AutoScroll is left off: under Mono it grows the drawing panel past the window.
 			this.ClientSize = new System.Drawing.Size(240, 268);
 			this.ControlBox = false;
 			this.Controls.Add(this.areaDibujo);
@@ -829,7 +829,7 @@ namespace PPCSiniestros1.Forms
 			this.Controls.Add(this.bverde);
 			this.Controls.Add(this.bazul);
 			this.Controls.Add(this.pictureBox1);
-			this.Menu = this.mainMenu1;
+			// The menu is empty, and under Mono it takes the top of the client area, so it is not set.
 			this.Name = "FormDibujos";
 			this.Text = "FormFirmar";
 			this.Load += new System.EventHandler(this.FormFirmar_Load);

@@ -78,6 +78,8 @@ namespace PPCSiniestros1.Forms
 
         private void bSincronizar_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrEmpty(Variables.Usuario.Nombre))
+                Mensajes.Error("Para sincronizar debe haber un usuario logueado");
             Sincroniza();
         }
 
@@ -157,10 +159,9 @@ namespace PPCSiniestros1.Forms
             if (p != null)
                 p.Cita = dtCita.Value;
             p = new App().ModificarFechaCita(p, tbRazon.Text);
-            if (p.Estado == SerEstado.OK)
-                ListaPartes();
-            else
+            if (p.Estado != SerEstado.OK)
                 Mensajes.Error(p.MensajeEstado);
+            ListaPartes();
         }
 
         private void bGuardarOpciones_Click(object sender, EventArgs e)

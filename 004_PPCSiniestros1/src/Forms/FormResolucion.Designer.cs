@@ -642,7 +642,7 @@ namespace PPCSiniestros1.Forms
             this.Controls.Add(this.cgremio);
             this.Controls.Add(this.clugar);
             this.Controls.Add(this.imagenfondo);
-            this.Menu = this.mainMenu1;
+            // The menu is empty, and under Mono it takes the top of the client area, so it is not set.
             this.Name = "FormResolucion";
             this.Text = "FormResolucion";
             this.Load += new System.EventHandler(this.FormResolucion_Load);

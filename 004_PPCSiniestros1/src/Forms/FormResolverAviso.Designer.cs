@@ -168,7 +168,7 @@ namespace PPCSiniestros1.Forms {
       this.Controls.Add(this.baceptar);
       this.Controls.Add(this.cresolucion);
       this.Controls.Add(this.imagenfondo);
-      this.Menu = this.mainMenu1;
+      // The menu is empty, and under Mono it takes the top of the client area, so it is not set.
       this.Name = "FormResolverAviso";
       this.Text = "FormResolverAviso";
       this.Load += new System.EventHandler(this.FormResolverAviso_Load);
