@@ -88,6 +88,10 @@ namespace PPCSiniestros1.Forms
             if (string.IsNullOrEmpty(Variables.Usuario.Nombre))
                 return;
             bSincronizar.Enabled = false;
+            // The hidden progress controls get their window handles on this thread: the sync thread
+            // reaches them through Invoke, which Mono sends to the thread that created the handle.
+            foreach (Control c in new Control[] { panelProgreso, barraProgreso, lMensaje })
+                c.Handle.ToString();
             App app = new App(barraProgreso, panelProgreso, lMensaje);
             new Thread(() =>
             {
