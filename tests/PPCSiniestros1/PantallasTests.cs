@@ -142,6 +142,24 @@ namespace Siniestros.Tests.PPCSiniestros1
         }
 
         [Fact]
+        public void FormPrincipal_SincronizaDosVecesSeguidas()
+        {
+            PdaPruebas.ConUsuario();
+            using (var f = Pantallas.Abre<FormPrincipal>())
+            {
+                Button boton = Pantallas.Control<Button>(f, "bSincronizar");
+                for (int i = 0; i < 2; i++)
+                    Pantallas.Mensajes(() =>
+                    {
+                        Pantallas.Pulsa(f, "bSincronizar_Click");
+                        for (DateTime fin = DateTime.Now.AddSeconds(20); !boton.Enabled && DateTime.Now < fin; System.Threading.Thread.Sleep(20))
+                            Application.DoEvents();
+                        Assert.True(boton.Enabled);
+                    });
+            }
+        }
+
+        [Fact]
         public void PantallasModales_SeCierranVariasVecesSinQueTermineElProceso()
         {
             PdaPruebas.Nueva();
