@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
@@ -178,7 +179,7 @@ namespace Siniestros.Tests.PPCSiniestros1
         /// </summary>
         private static void Cerrando(Action muestra, params string[] botones)
         {
-            var pendientes = new System.Collections.Generic.Queue<string>(botones);
+            var pendientes = new Queue<string>(botones);
             bool pulsando = false;
             using (var t = new Timer { Interval = 100 })
             {
@@ -193,10 +194,10 @@ namespace Siniestros.Tests.PPCSiniestros1
                     if (arriba is FormResolverAviso && pendientes.Count > 0)
                     {
                         pulsando = true;
-                        var boton = arriba.GetType().GetMethod(pendientes.Dequeue(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                        string boton = pendientes.Dequeue();
                         arriba.BeginInvoke(new Action(() =>
                         {
-                            boton.Invoke(arriba, new object[] { null, EventArgs.Empty });
+                            Pantallas.Pulsa(arriba, boton);
                             pulsando = false;
                         }));
                     }

@@ -80,7 +80,8 @@ namespace PPCSiniestros1.Forms
         {
             if (string.IsNullOrEmpty(Variables.Usuario.Nombre))
                 Mensajes.Error("Para sincronizar debe haber un usuario logueado");
-            Sincroniza();
+            else
+                Sincroniza();
         }
 
         private void Sincroniza()
