@@ -92,9 +92,8 @@ namespace RenlaNor
             if (array == null)
                 throw new NullReferenceException("No existe referencia al objeto");
 
-            // The BindingList wraps the array itself, not a copy. Edits made through it land in
-            // the array, and it keeps the array's fixed size.
-            return new BindingList<T>(array);
+            // The BindingList holds a copy of the items; its edits do not reach the array.
+            return new BindingList<T>(new List<T>(array));
         }
         #endregion
     }

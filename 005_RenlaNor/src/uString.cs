@@ -86,9 +86,8 @@ namespace RenlaNor
          {
             if (String.IsNullOrEmpty(cadena)) return cadena;
 
-            // A start beyond the end clears the caller's string to "" rather than leaving it
-            // unchanged.
-            if (pos_inicial > cadena.Length - 1) return "";
+            // A start beyond the end deletes nothing.
+            if (pos_inicial > cadena.Length - 1) return cadena;
             if (pos_inicial < 0) pos_inicial = 0;
             if (num_caracteres <= 0) return cadena;
             // Clips the count to the characters available: "abcdef" from 4 for 10 removes 2,

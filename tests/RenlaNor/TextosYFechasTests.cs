@@ -37,7 +37,8 @@ namespace Siniestros.Tests.Utilidades
             Assert.Equal("abcd", uString.Borrar(ref c, 4, 10));
             Assert.Equal("abcd", c);
             c = "abcdef";
-            Assert.Equal("", uString.Borrar(ref c, 6, 1));
+            Assert.Equal("abcdef", uString.Borrar(ref c, 6, 1));
+            Assert.Equal("abcdef", c);
         }
 
         [Fact]
@@ -109,6 +110,18 @@ namespace Siniestros.Tests.Utilidades
             Assert.Equal("", SQL.generaCadenaIN(new List<int>()));
             Assert.Equal(2, Conversor<int>.ArrayToBindingList(new[] { 1, 2 }).Count);
             Assert.Throws<NullReferenceException>(() => Conversor<int>.IListToArray(null));
+        }
+
+        [Fact]
+        public void ArrayToBindingList_SeEditaSobreUnaCopia()
+        {
+            var a = new[] { 1, 2 };
+            var bl = Conversor<int>.ArrayToBindingList(a);
+            bl[0] = 9;
+            bl.Add(3);
+            bl.RemoveAt(1);
+            Assert.Equal(new[] { 9, 3 }, bl);
+            Assert.Equal(new[] { 1, 2 }, a);
         }
     }
 }
