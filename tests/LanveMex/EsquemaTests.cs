@@ -94,7 +94,8 @@ namespace Siniestros.Tests.PanelLanveMex
             var c = new Campo("p", "decimal(10,2) unsigned", "1.5", "", false);
             Assert.Equal("decimal(10,2) UNSIGNED", c.Tipo);
             Assert.Equal("`p` decimal(10,2) UNSIGNED NOT NULL DEFAULT 1.5", c.Definicion);
-            Assert.Throws<Exception>(() => new Campo("d", "decimal(5,5)", null, "", true));
+            Assert.Throws<Exception>(() => new Campo("d", "decimal(5,6)", null, "", true));
+            Assert.Equal("decimal(5,5)", new Campo("d", "decimal(5,5)", null, "", true).Tipo);
             Assert.Throws<Exception>(() => new Campo("j", "json", null, "", true));
             Assert.Throws<Exception>(() => new Tabla("t", new ArrayList { new Campo("t", "text", null, "", false, true) }));
             var ancho = new Campo("n", "varchar(20)", null, "", true);
@@ -104,6 +105,73 @@ namespace Siniestros.Tests.PanelLanveMex
             Assert.Equal("'x'", new Campo("v", "varchar(5)", "x", "", false).ValorPorDefecto);
             Assert.Equal("NULL", new Campo("v", "varchar(5)", null, "", true).ValorPorDefecto);
             Assert.Equal("CHANGE `n` `n` bigint(20) NULL", new Campo("n", "int(11)", null, "", true).Alter(new Campo("n", "bigint(20)", null, "", true)));
+        }
+
+        [Fact]
+        public void Compara_NoVaciaLaBaseComparada()
+        {
+            ReporteError.vaciaBuffer();
+            Func<string, string, Tabla> tabla = (n, tipo) => new Tabla(n, new ArrayList { new Campo("n", tipo, null, "", true) });
+            var a = new BaseDeDatos("a", new ArrayList { tabla("t1", "varchar(10)"), tabla("t2", "int(11)") });
+            var b = new BaseDeDatos("b", new ArrayList { tabla("t1", "varchar(20)"), tabla("t2", "int(11)"), tabla("t3", "int(11)") });
+            a.compara(b);
+            Assert.Equal(3, b.Tablas.Count);
+            Assert.Contains("ALTER TABLE `t1` CHANGE `n` `n` varchar(20) NULL;", a.getAlter(b).Cast<string>());
+        }
+
+        [Fact]
+        public void CargaDB_CierraSusConexiones()
+        {
+            string cadena = BaseDeDatosPruebas.Nueva("lanvemexpool", "CREATE TABLE t (a int(11) NOT NULL);");
+            for (int i = 0; i < 8; i++)
+                Assert.Single(BaseDeDatos.cargaDB(cadena + "Max Pool Size=5;Connection Timeout=3;").Tablas);
+            Borra("lanvemexpool");
+        }
+
+        private static void Borra(params string[] nombres)
+        {
+            using (var s = new RenlaNor.Sentencia(BaseDeDatosPruebas.Servidor, RenlaNor.SGBDTipo.MySQL))
+                foreach (string nombre in nombres)
+                    s.Ejecuta("DROP DATABASE IF EXISTS " + nombre + ";");
+        }
+
+        /// <summary>
+        /// Upgrades the table t of a new local database to the external one's, and gives back the
+        /// local columns and the values of columna, after dropping the databases.
+        /// </summary>
+        private static string ActualizaT(string tLocal, string tExterna, string columna, string fila)
+        {
+            LanveMexPruebas.Configura();
+            Info.PermitirBorrarDB = true;
+            Info.HacerCopiaDB = false;
+            string local = BaseDeDatosPruebas.Nueva("lanvemexcasos", tLocal + "INSERT INTO t VALUES (1, '" + fila + "');");
+            string externa = BaseDeDatosPruebas.Nueva("lanvemexcasosext", tExterna);
+            Assert.True(new ActualizadorDB("lanvemexcasos", externa, "Empresa", new ArrayList()).actualiza());
+            string resultado = Columnas(local);
+            using (var s = new RenlaNor.Sentencia(local, RenlaNor.SGBDTipo.MySQL))
+            {
+                RenlaNor.Datos d = s.EjecutarSentencia("SELECT " + columna + " FROM t;");
+                while (d.Siguiente())
+                    resultado += d.GetString(columna);
+            }
+            Borra("lanvemexcasos", "lanvemexcasosext", "lanvemexcasosNEW", "lanvemexcasosTMP");
+            return resultado;
+        }
+
+        [Fact]
+        public void L6_UnaColumnaLocalMasAnchaNoSeEstrecha()
+        {
+            Assert.Equal("t id int(11) NO -" + Environment.NewLine + "t n varchar(20) YES NULL" + Environment.NewLine + "abcdefghijklmnopq",
+                ActualizaT("CREATE TABLE t (id int(11) NOT NULL auto_increment, n varchar(20) NOT NULL DEFAULT '', PRIMARY KEY (id));",
+                    "CREATE TABLE t (id int(11) NOT NULL auto_increment, n varchar(10) NULL, PRIMARY KEY (id));", "n", "abcdefghijklmnopq"));
+        }
+
+        [Fact]
+        public void L6_LosNombresDeColumnaNoDistinguenMayusculas()
+        {
+            Assert.Equal("t Id int(11) NO -" + Environment.NewLine + "t Precio varchar(20) YES NULL" + Environment.NewLine + "diez",
+                ActualizaT("CREATE TABLE t (Id int(11) NOT NULL auto_increment, Precio varchar(10) NULL, PRIMARY KEY (Id));",
+                    "CREATE TABLE t (Id int(11) NOT NULL auto_increment, Precio varchar(20) NULL, PRIMARY KEY (Id));", "Precio", "diez"));
         }
 
         [Fact]

@@ -183,8 +183,8 @@ namespace Librerias
             }
             finally
             {
-                // Only conn0 is closed in this block; conn1 stays open after the load.
                 conn0.Close();
+                conn1.Close();
             }
 
 
@@ -339,6 +339,8 @@ namespace Librerias
             // With an empty or null db, the result is the full CREATE script of this database.
             if (db == null || db.tablas == null || db.tablas.Count == 0)
                 return getDefinicion();
+            // Copy, as in getAlter, so the Remove calls below leave the caller's db untouched.
+            db = new BaseDeDatos(db);
             string diferencias = "";
             {
                 diferencias = diferencias + "-- Diferencia entre tablas:" + Environment.NewLine;
@@ -355,9 +357,8 @@ namespace Librerias
                                 diferencias = diferencias + tabla0.compara(tabla1);
                                 diferencias = diferencias + Environment.NewLine;
                             }
-                            // This removes tables from db's own list, so the argument is emptied
-                            // as a side effect. Removing right before break keeps the foreach from
-                            // continuing over the changed list.
+                            // Removing right before break keeps the foreach from continuing over
+                            // the changed list.
                             db.tablas.Remove(tabla1);
                             break;
                         }

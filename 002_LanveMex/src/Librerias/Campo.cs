@@ -336,8 +336,7 @@ namespace Librerias
                 int tamanyo = this.tamanyo;
                 int partedecimal = this.partedecimal;
 
-                // Size never shrinks: the larger of the two is kept. The resulting temp.tamanyo is
-                // not used in the output, which takes c.Tipo.
+                // Size never shrinks: the larger of the two is kept.
                 if (temp.tamanyo < c.tamanyo)
                     tamanyo = c.tamanyo;
                 if(c.partedecimal>temp.partedecimal)
@@ -347,7 +346,11 @@ namespace Librerias
                 temp.tamanyo = tamanyo;
                 temp.partedecimal = partedecimal;
 
-                salida = "CHANGE `" + temp.nombre + "` `" + temp.nombre + "` " + c.Tipo;
+                // c's type, with the kept size where that type has one (longtext has none).
+                Campo tipoNuevo = new Campo(c);
+                if (c.tamanyo > 0)
+                    tipoNuevo.tamanyo = tamanyo;
+                salida = "CHANGE `" + temp.nombre + "` `" + temp.nombre + "` " + tipoNuevo.Tipo;
                 if (c.permitenulo)
                     temp.permitenulo = true;
                 else
@@ -431,9 +434,9 @@ namespace Librerias
                         this.tipo = match.Groups[1].Value;
                         tamanyo = Convert.ToInt32(match.Groups[2].Value);
                         partedecimal = Convert.ToInt32(match.Groups[3].Value);
-                        // A decimal part equal to or larger than the size is refused. For example
-                        // (5,5) throws.
-                        if (partedecimal >= tamanyo)
+                        // A decimal part larger than the size is refused. For example (5,6)
+                        // throws; (5,5) is accepted.
+                        if (partedecimal > tamanyo)
                         {
                             string tabnombre = "";
 
@@ -491,10 +494,10 @@ namespace Librerias
 
         private bool tipoEsCompatible(Campo campo)
         {
-            // Equal type and same name always pass. A different name never does.
-            if (tipo == campo.tipo && this.nombre == campo.nombre)
+            // Equal type and same name (case ignored) always pass. A different name never does.
+            if (tipo == campo.tipo && this.nombre.ToLower() == campo.nombre.ToLower())
                 return true;
-            if (this.nombre != campo.nombre)
+            if (this.nombre.ToLower() != campo.nombre.ToLower())
                 return false;
             if (tipo == "tinyint" && campo.tipo == "int")
                 return true;

@@ -4,9 +4,9 @@ using System.Collections;
 namespace Librerias{
     public class arrayUtils{
         /// <summary>
-        /// True when both lists hold the same multiset of Campo.Nombre values, in any order. Only
-        /// the first element of each list is checked for type, and a non-Campo later element fails
-        /// in the foreach cast. For example, names {id, id, x} against {id, x, x} gives false.
+        /// True when both lists hold the same multiset of Campo.Nombre values, case ignored, in any
+        /// order. Only the first element of each list is checked for type, and a non-Campo later
+        /// element fails in the foreach cast. For example, names {id, id, x} against {id, x, x} gives false.
         /// </summary>
         public static bool comparaArrayPK(ArrayList uno, ArrayList dos) {
             if (uno == null || dos == null) {
@@ -25,11 +25,11 @@ namespace Librerias{
 
             ArrayList a =new ArrayList(uno.Count);
             foreach (Campo camp in uno) {
-                a.Add(camp.Nombre);
+                a.Add(camp.Nombre.ToLower());
             }
             ArrayList b =new ArrayList(dos.Count);
             foreach (Campo camp in dos) {
-                b.Add(camp.Nombre);
+                b.Add(camp.Nombre.ToLower());
             }
 
             foreach(string elem in a) {
