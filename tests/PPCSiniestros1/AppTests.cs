@@ -78,6 +78,33 @@ namespace Siniestros.Tests.PPCSiniestros1
             Assert.Equal("No es necesario actualizar", otra.MensajeEstado);
         }
 
+        /// <summary>
+        /// A logged-in app whose server stopped answering, after a "Cambiar cita" that failed.
+        /// </summary>
+        private static App SinServidorTrasUnaLlamadaFallida()
+        {
+            App app = PdaPruebas.ConUsuario();
+            app.SetServidor("127.0.0.1", "1");
+            Assert.Equal(SerEstado.Sin_Conexion_Servicio, app.ModificarFechaCita(new SerParte { ID = 1 }, "razón").Estado);
+            return app;
+        }
+
+        [Fact]
+        public void P4_CargarBaremosSinServidorLoDice()
+        {
+            SerBase r = SinServidorTrasUnaLlamadaFallida().CargarBaremos();
+            Assert.Equal(SerEstado.Sin_Conexion_Servicio, r.Estado);
+            Assert.Equal("No se podido establecer conexión con el servidor", r.MensajeEstado);
+        }
+
+        [Fact]
+        public void P5_SincronizarSinServidorLoDice()
+        {
+            PaqueteSincronizacion p = SinServidorTrasUnaLlamadaFallida().Sincronizar();
+            Assert.Equal(SerEstado.Sin_Conexion_Servicio, p.Estado);
+            Assert.Equal("No existe conexión con el servidor '127.0.0.1:1'", p.MensajeEstado);
+        }
+
         [Fact]
         public void P5_SincronizarRecibeEnviaYAvisaDeDesasignados()
         {

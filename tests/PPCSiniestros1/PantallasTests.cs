@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PPCSiniestros1.Core;
 using PPCSiniestros1.Forms;
@@ -66,6 +67,22 @@ namespace Siniestros.Tests.PPCSiniestros1
         }
 
         [Fact]
+        public void FormResolverAviso_NoGuardaUnaFirmaEnBlanco()
+        {
+            App app = PdaPruebas.ConUsuario();
+            app.Sincronizar();
+            SerParte parte = app.ListadoPartes(TipoListadoParte.NoResueltos, false)[0];
+            parte.Resolucion = "Hecho";
+            parte.TipoResolucion = SerResoParte.Resuelto;
+            using (var f = Pantallas.Abre<FormDibujos>(("parte", parte), ("opcion", "firma")))
+                Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click_1"));
+            Assert.Equal(App.FirmaVacia, parte.Firma);
+            using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
+                Assert.Equal(new[] { "El campo de la firma está vacio" }, Pantallas.Pulsa(f, "baceptar_Click_1"));
+            Assert.Empty(app.ListadoPartes(TipoListadoParte.Resueltos, false));
+        }
+
+        [Fact]
         public void FormDibujos_GuardaLaFirmaYCadaDibujoEnElParte()
         {
             PdaPruebas.Nueva();
@@ -82,6 +99,21 @@ namespace Siniestros.Tests.PPCSiniestros1
                     Assert.Equal(ImageFormat.Bmp, i.RawFormat);
             Assert.NotEqual(parte.Firma, parte.Dibujos[0]);
             Assert.Equal(App.DibujoVacio, parte.Dibujos[1]);
+        }
+
+        [Fact]
+        public void FormDibujos_ElCuadroBlancoPintaEnBlanco()
+        {
+            PdaPruebas.Nueva();
+            using (var f = Pantallas.Abre<FormDibujos>(("parte", Parte()), ("opcion", "dibujo1")))
+            {
+                Pantallas.Pulsa(f, "bblanco_Click_1");
+                var firma = Pantallas.Control<global::RenlaNor.Signature>(f, "cSignature");
+                var lapiz = (Pen)firma.GetType().GetField("lapiz", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(firma);
+                Assert.Equal(Color.White, lapiz.Color);
+                Assert.Equal(23, Pantallas.Control<PictureBox>(f, "bblanco").Height);
+                Assert.Equal(17, Pantallas.Control<PictureBox>(f, "bazul").Height);
+            }
         }
 
         [Fact]

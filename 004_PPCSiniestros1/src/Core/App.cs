@@ -507,7 +507,7 @@ namespace PPCSiniestros1.Core
                 SetBarraVisible(false);
                 SetPanelVisible(true);
 
-                InterfazSiniestros.Servicio serv = GeneraServicioEx();
+                InterfazSiniestros.Servicio serv = GeneraServicio(new SerBase());
                 if (serv == null)
                 {
                     return new SerBase { Estado = SerEstado.Sin_Conexion_Servicio, MensajeEstado = "No se podido establecer conexión con el servidor" };
@@ -1774,7 +1774,6 @@ namespace PPCSiniestros1.Core
                 SerListaPartes serListaPartes = new SerListaPartes();
                 serListaPartes.Usuario = Variables.Usuario.ToSerUsuario();
                 serListaPartes.Destino = TipoDestino.Servidor;
-                InterfazSiniestros.Servicio servicioEx = GeneraServicioEx();
                 try
                 {
                     SetMensaje("Realizando comprobaciones previas");
@@ -1785,6 +1784,7 @@ namespace PPCSiniestros1.Core
                         payload.MensajeEstado = serBase.MensajeEstado;
                         return payload;
                     }
+                    InterfazSiniestros.Servicio servicioEx = GeneraServicioEx();
                     SetMensaje("Comprobando partes");
                     List<SerParte> list = new List<SerParte>();
                     try

@@ -273,8 +273,8 @@ namespace PPCSiniestros1.Forms
 
 		private void bblanco_Click_1(object sender, System.EventArgs e)
 		{
-            cSignature.SetPenColor(Color.Blue);
-			AgrandaCuadro("azul");
+            cSignature.SetPenColor(Color.White);
+			AgrandaCuadro("blanco");
 		}
 
 		private void blimpiar_Click_1(object sender, System.EventArgs e)

@@ -89,10 +89,10 @@ namespace PPCSiniestros1.Forms {
         Mensajes.Error("El campo de la firma está vacio");
         return;
       }
-      // A stored signature equal to the blank-drawing value counts as unsigned. The non-empty
-      // guard keeps an empty DibujoVacio from matching everything.
-      if ((parte.TipoResolucion.Equals(SerResoParte.Resuelto) || parte.TipoResolucion.Equals(SerResoParte.PrimeraVisita)) && Core.App.DibujoVacio != "" &&
-          Core.App.DibujoVacio.Equals(parte.Firma)) {
+      // A stored signature equal to the blank-signature value counts as unsigned. The non-empty
+      // guard keeps an empty FirmaVacia from matching everything.
+      if ((parte.TipoResolucion.Equals(SerResoParte.Resuelto) || parte.TipoResolucion.Equals(SerResoParte.PrimeraVisita)) && Core.App.FirmaVacia != "" &&
+          Core.App.FirmaVacia.Equals(parte.Firma)) {
         Mensajes.Error("El campo de la firma está vacio");
         return;
       }
