@@ -6,7 +6,8 @@ namespace Librerias{
         /// <summary>
         /// True when both lists hold the same multiset of Campo.Nombre values, case ignored, in any
         /// order. Only the first element of each list is checked for type, and a non-Campo later
-        /// element fails in the foreach cast. For example, names {id, id, x} against {id, x, x} gives false.
+        /// element fails in the foreach cast. For example, names {id, id, x} against {id, x, x} gives
+        /// false.
         /// </summary>
         public static bool comparaArrayPK(ArrayList uno, ArrayList dos) {
             if (uno == null || dos == null) {
