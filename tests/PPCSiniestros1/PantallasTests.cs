@@ -60,26 +60,17 @@ namespace Siniestros.Tests.PPCSiniestros1
             using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
                 Assert.Equal(new[] { "El campo de la firma está vacio" }, Pantallas.Pulsa(f, "baceptar_Click_1"));
             Assert.Empty(app.ListadoPartes(TipoListadoParte.Resueltos, false));
-            parte.Firma = "RklSTUE=";
-            using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
-                Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click_1"));
-            Assert.Equal("Hecho", Assert.Single(app.ListadoPartes(TipoListadoParte.Resueltos, false)).Resolucion);
-        }
-
-        [Fact]
-        public void FormResolverAviso_NoGuardaUnaFirmaEnBlanco()
-        {
-            App app = PdaPruebas.ConUsuario();
-            app.Sincronizar();
-            SerParte parte = app.ListadoPartes(TipoListadoParte.NoResueltos, false)[0];
-            parte.Resolucion = "Hecho";
-            parte.TipoResolucion = SerResoParte.Resuelto;
+            // A signature accepted blank, without signing.
             using (var f = Pantallas.Abre<FormDibujos>(("parte", parte), ("opcion", "firma")))
                 Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click_1"));
             Assert.Equal(App.FirmaVacia, parte.Firma);
             using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
                 Assert.Equal(new[] { "El campo de la firma está vacio" }, Pantallas.Pulsa(f, "baceptar_Click_1"));
             Assert.Empty(app.ListadoPartes(TipoListadoParte.Resueltos, false));
+            parte.Firma = "RklSTUE=";
+            using (var f = Pantallas.Abre<FormResolverAviso>(("parte", parte)))
+                Assert.Empty(Pantallas.Pulsa(f, "baceptar_Click_1"));
+            Assert.Equal("Hecho", Assert.Single(app.ListadoPartes(TipoListadoParte.Resueltos, false)).Resolucion);
         }
 
         [Fact]
