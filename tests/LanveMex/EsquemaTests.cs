@@ -213,6 +213,7 @@ namespace Siniestros.Tests.PanelLanveMex
             }
             string copia = Directory.GetFiles(Path.GetDirectoryName(dir)).Single(f => Path.GetFileName(f).StartsWith(Path.GetFileName(dir) + "\\lanvemexlocal") && f.EndsWith(".sql"));
             Assert.Contains("INSERT INTO `t1` VALUES", File.ReadAllText(copia));
+            new ActualizadorDB("lanvemexlocal", "127.0.0.1", "siniestros", "siniestros", 3306, externa, null, null).anyadeCorreo("soporte@correo.example");
         }
     }
 }

@@ -109,7 +109,11 @@ namespace Siniestros.Tests.PanelLanveMex
                 Assert.True(r.Read());
                 Assert.Equal("uno", r.GetString(0));
             }
-            BaseDeDatos bd = BaseDeDatos.cargaDB(new Librerias.Conexion("odbcpgasin"));
+            var conexion = new Librerias.Conexion("odbcpgasin");
+            BaseDeDatos bd = BaseDeDatos.cargaDB(conexion);
+            System.Data.Odbc.OdbcConnection odbc = conexion.Conex;
+            conexion.Dispose();
+            Assert.Equal(System.Data.ConnectionState.Closed, odbc.State);
             Assert.Equal("lanvemex_odbc", bd.Nombre);
             Tabla t = Assert.Single(bd.Tablas.ToArray(), x => ((Tabla)x).Nombre == "odbc_prueba") as Tabla;
             Assert.Equal("id", ((Campo)Assert.Single(t.PKs.ToArray())).Nombre);
@@ -158,6 +162,10 @@ namespace Siniestros.Tests.PanelLanveMex
             var leido = new dtInstalados();
             leido.cargaAplicaciones(archivo);
             Assert.Equal("/opt/siniestros", Assert.Single(leido.Select())["ruta"]);
+            new dtInstalados().guardaAplicaciones(archivo);
+            leido = new dtInstalados();
+            leido.cargaAplicaciones(archivo);
+            Assert.Empty(leido.Select());
             File.WriteAllText(archivo, "no es xml");
             Assert.Equal("Ocurrió un error al leer el fichero de aplicaciones", Assert.Throws<Exception>(() => leido.cargaAplicaciones(archivo)).Message);
         }

@@ -208,6 +208,11 @@ namespace LanveMex
                 {
                     res = true;
                 }
+                else
+                {
+                    // An empty table: the catch below inserts the first row.
+                    throw new Exception("La tabla version está vacía");
+                }
             }
             catch
             {

@@ -44,11 +44,11 @@ namespace LanveMex
             // Leemos los registros, extrayendo la ruta del fichero (que será también el código)
             foreach (string fname in lSalida)
             {
-                using (System.IO.FileStream fs = new System.IO.FileStream(fname, System.IO.FileMode.Open))
+                using (System.IO.FileStream fs = new System.IO.FileStream(fname, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(fs))
                 {
                     string s = sr.ReadLine();
-                    if (s != "")
+                    if (!string.IsNullOrEmpty(s))
                     {
                         Aplicaciones.AplicacionRow fila = Info.RepositorioLocal.Aplicacion.NewAplicacionRow();
                         fila.Ruta = s;
@@ -269,6 +269,11 @@ namespace LanveMex
             catch (Exception)
             {
                 MessageBox.Show("Ocurrió un error al descargar el archivo de definiciones del servidor. [Cod. 003]");
+            }
+            finally
+            {
+                loFTP.Disconnect();
+                loFTP = null;
             }
         }
 

@@ -83,7 +83,7 @@ namespace Librerias {
         // El parámetro "nombredb" es el nombre con el que se lee la base de datos desde BELLATIX (sin terminaciones)
         public ActualizadorDB(string nombredb, string host, string usuario, string password, int puerto, string CadenaConexionExterna, ProgressBar bp, Label estado) {
             this.db = nombredb;
-            this.ListaCorreos = null;
+            this.ListaCorreos = new ArrayList();
             this.BarraDeProgreso = bp;
             // The bar is reset here before the label field is assigned, so only the bar is touched
             // at this point.
@@ -559,6 +559,8 @@ namespace Librerias {
             string mensajeError;
             procesoObtenerDatos = System.Diagnostics.Process.Start(startInfo);
             lectorsalida = procesoObtenerDatos.StandardOutput;
+            // Stderr is read meanwhile, so a full stderr pipe cannot stop the dump.
+            System.Threading.Tasks.Task<string> errores = procesoObtenerDatos.StandardError.ReadToEndAsync();
 
             // The process is already running here. Its output is only read after the file is
             // opened, so the folder must exist before the FileStream is created.
@@ -581,9 +583,7 @@ namespace Librerias {
                 f.Dispose();
             }
 
-            // Stderr is read only after stdout reaches its end.
-            lectorsalida = procesoObtenerDatos.StandardError;
-            mensajeError=lectorsalida.ReadToEnd();
+            mensajeError=errores.Result;
             if (mensajeError.Length!=0){
                 throw new Exception("Ocurrió un error al generar la copia en disco:"+Environment.NewLine+mensajeError);
             }

@@ -25,9 +25,8 @@ namespace Librerias
         {
             set 
             {
-                // Only the first element's type is checked, and a non-null empty list throws here
-                // because value[0] is out of range.
-                if (value != null && value[0].GetType() != typeof(Tabla))
+                // Only the first element's type is checked; an empty list is accepted.
+                if (value != null && value.Count > 0 && value[0].GetType() != typeof(Tabla))
                     throw new Exception("[" + nombre + "] No se ha insertado una lista con datos del tipo Tabla");
                 this.tablas = value; 
             }
@@ -97,6 +96,7 @@ namespace Librerias
             catch (Exception e)
             {
                 ReporteError.Anyade("-- Error al conectar a la base de datos con los parámetros: " + conn0.ConnectionString);
+                conn1.Close();
                 // Rethrowing with "throw e" resets the stack trace to this line.
                 throw e;
             }
@@ -200,10 +200,8 @@ namespace Librerias
         private static string nombreDataBase(string cadena)
         {
 
-            // Needs a trailing ';' after the name and matches only ASCII letters and digits, so a
-            // name with '_' or '-' fails and becomes "BD". The match is case sensitive except for
-            // the first letter.
-            System.Text.RegularExpressions.Regex expr = new System.Text.RegularExpressions.Regex("[Dd]atabase=([a-zA-Z0-9]*);");
+            // Needs a trailing ';' after the name; the key is matched in any case.
+            System.Text.RegularExpressions.Regex expr = new System.Text.RegularExpressions.Regex("database=([^;]*);", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             System.Text.RegularExpressions.Match match = expr.Match(cadena);
 
             if (match.Success)

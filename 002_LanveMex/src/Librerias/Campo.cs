@@ -118,11 +118,11 @@ namespace Librerias
                 if (defecto == null)
                     return "NULL";
 
-                // Only these types get their default wrapped in quotes. Numeric defaults come back
-                // unquoted.
+                // Only these types get their default wrapped in quotes, with any quote inside it
+                // doubled. Numeric defaults come back unquoted.
                 if (tipo.ToLower() == "char" || tipo.ToLower() == "varchar" || tipo.ToLower() == "memo" || tipo.ToLower() == "text"
                                 || tipo.ToLower() == "date" || tipo.ToLower() == "time" || tipo.ToLower() == "datetime" || tipo.ToLower() == "longtext")
-                    return "'" + defecto + "'";
+                    return "'" + defecto.Replace("'", "''") + "'";
                 else
                     return defecto;
             }

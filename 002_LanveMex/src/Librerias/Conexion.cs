@@ -4,9 +4,10 @@ using System.Data.Odbc;
 namespace Librerias
 {
     /// <summary>
-    /// Wraps an ODBC connection opened from a DSN name. The constructor throws if it cannot open.
+    /// Wraps an ODBC connection opened from a DSN name. The constructor throws if it cannot open;
+    /// Dispose closes the connection.
     /// </summary>
-    public class Conexion
+    public class Conexion : IDisposable
     {
 
         private OdbcConnection conexionDB;
@@ -33,9 +34,18 @@ namespace Librerias
 
             }
         }
+        public void Dispose()
+        {
+            if (conexionDB != null)
+            {
+                conexionDB.Close();
+                conexionDB = null;
+            }
+            System.GC.SuppressFinalize(this);
+        }
+
         /// <summary>
-        /// The finalizer closes the connection. Closing is not deterministic because there is no
-        /// Dispose.
+        /// The finalizer closes the connection when Dispose was not called.
         /// </summary>
         ~Conexion()
         {

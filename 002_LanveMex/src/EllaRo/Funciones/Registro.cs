@@ -37,10 +37,11 @@ namespace EllaRo.Funciones
             {
                 Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\ODBC\\ODBC.INI", true);
                 // CreateSubKey opens the key if it already exists, so adding an existing DSN
-                // overwrites its values. The key is created before the driver lookup, so a failed
-                // lookup leaves the key behind without a Driver value.
+                // overwrites its values. The driver is looked up first, so a failed lookup
+                // creates no key.
+                string rutadriver = getRutaDriverODBC(nombredriver);
                 k = k.CreateSubKey(nombredsn);
-                k.SetValue("Driver", getRutaDriverODBC(nombredriver));
+                k.SetValue("Driver", rutadriver);
                 // Every element must be a Parametro. Any other type throws InvalidCastException
                 // after earlier values were written, and the method returns false.
                 foreach (Parametro p in valores)

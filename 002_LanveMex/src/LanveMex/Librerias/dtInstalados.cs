@@ -37,10 +37,12 @@ namespace LanveMex.Librerias
 
             try
             {
-                foreach (DataRow fila in ds.Tables["aplicacion"].Rows)
-                {
-                    this.anyadeAplicacion((string)fila["nombre"], (string)fila["ruta"], (string)fila["codigo"]);
-                }
+                // A list saved empty has no "aplicacion" table.
+                if (ds.Tables["aplicacion"] != null)
+                    foreach (DataRow fila in ds.Tables["aplicacion"].Rows)
+                    {
+                        this.anyadeAplicacion((string)fila["nombre"], (string)fila["ruta"], (string)fila["codigo"]);
+                    }
             }
             catch (Exception e)
             {
