@@ -19,6 +19,8 @@ namespace Siniestros.Tests.PPCSiniestros1
             Assert.True(File.Exists(Base.RutaBaseDeDatos()));
             Assert.Empty(app.ListadoPartes(TipoListadoParte.NoResueltos, false));
             app.SetPedirFirma(false);
+            // An upgrade run again from version 9 finds the columns it added before.
+            typeof(App).GetMethod("SetParametro", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(app, new object[] { "verdb", "9" });
             var estado = new SerBase();
             app.CreaTablas(estado);
             Assert.Equal(SerEstado.OK, estado.Estado);
@@ -127,6 +129,7 @@ namespace Siniestros.Tests.PPCSiniestros1
             p = app.Sincronizar();
             Assert.Equal(1, p.numpartenv);
             Assert.Equal(0, p.numpartenverr);
+            Assert.Equal(1, Assert.Single(p.PartesParaEnvioOK).ID);
             Assert.Equal(2, Assert.Single(p.PartesDesasignados).ID);
             using (var s = new global::RenlaNor.Sentencia(BaseDeDatosPruebas.Siniestros, global::RenlaNor.SGBDTipo.MySQL))
             {
@@ -137,6 +140,28 @@ namespace Siniestros.Tests.PPCSiniestros1
                 Assert.Equal("RklSTUE=", d.GetString("firma"));
             }
             Assert.Contains(app.ListadoPartes(TipoListadoParte.Enviados, false), x => x.ID == 1);
+        }
+
+        [Fact]
+        public void P5_UnParteRecibidoDeNuevoNoRepiteSusPerjudicados()
+        {
+            App app = PdaPruebas.ConUsuario();
+            app.Sincronizar();
+            SerParte parte = app.ListadoPartes(TipoListadoParte.NoResueltos, false)[0];
+            var perjudicado = new SerPerjudicado { ID = 1 };
+            foreach (var propiedad in typeof(SerPerjudicado).GetProperties())
+                if (propiedad.PropertyType == typeof(string))
+                    propiedad.SetValue(perjudicado, "");
+            parte.TienePerjudicados = true;
+            parte.Perjudicados = new[] { perjudicado };
+            // As Sincronizar stores a parte it already holds: deleted, then inserted.
+            for (int vez = 0; vez < 2; vez++)
+            {
+                Assert.True(app.BorraParte(parte.ID));
+                Assert.True(app.InsertaParte(parte));
+            }
+            app.CargaPerjudicados(parte);
+            Assert.Single(parte.Perjudicados);
         }
     }
 }

@@ -90,6 +90,10 @@ namespace Siniestros.Tests.PPCSiniestros1
                     Assert.Equal(ImageFormat.Bmp, i.RawFormat);
             Assert.NotEqual(parte.Firma, parte.Dibujos[0]);
             Assert.Equal(App.DibujoVacio, parte.Dibujos[1]);
+            // A stored signature that cannot be read: a blank canvas is shown in its place.
+            parte.Firma = "FIRMA";
+            using (var f = Pantallas.Abre<FormDibujos>(("parte", parte), ("opcion", "firma")))
+                Assert.Contains(Pantallas.Control<global::RenlaNor.Signature>(f, "cSignature"), f.Controls.Cast<Control>());
         }
 
         [Fact]
@@ -115,7 +119,14 @@ namespace Siniestros.Tests.PPCSiniestros1
             parte.ListaFotos = new[] { new SerFoto { Foto = Foto(Color.Red) }, new SerFoto { Foto = Foto(Color.Blue) } };
             using (var f = Pantallas.Abre<FormFotografia>(("p", parte)))
             {
+                Pantallas.Control<BindingSource>(f, "serFotoBindingSource").Position = 0;
+                Pantallas.Pulsa(f, "dgFotos_Click_1");
+                Image primera = Pantallas.Control<PictureBox>(f, "fotografia").Image;
+                Assert.NotNull(primera);
                 Pantallas.Control<BindingSource>(f, "serFotoBindingSource").Position = 1;
+                Pantallas.Pulsa(f, "dgFotos_Click_1");
+                // The previous preview is released when another photo is shown.
+                Assert.Throws<ArgumentException>(() => primera.Width);
                 Pantallas.Pulsa(f, "baceptar_Click_1");
             }
             Assert.Equal(Foto(Color.Red), Assert.Single(parte.ListaFotos).Foto);

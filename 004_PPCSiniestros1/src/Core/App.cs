@@ -373,7 +373,7 @@ namespace PPCSiniestros1.Core
                     
                     if (version_db < 10)
                     {
-                        consulta = "SELECT tiene_perjudicados FROM PartesTrabajo;";
+                        consulta = "SELECT tiene_perjudicados FROM PartesTrabajos;";
                         try
                         {
                             s.Ejecuta(consulta);
@@ -388,7 +388,7 @@ namespace PPCSiniestros1.Core
 
                     if (version_db < 11)
                     {
-                        consulta = "SELECT pedir_anulacion, razon_anulacion FROM PartesTrabajo;";
+                        consulta = "SELECT pedir_anulacion, razon_anulacion FROM PartesTrabajos;";
                         try
                         {
                             s.Ejecuta(consulta);
@@ -835,7 +835,7 @@ namespace PPCSiniestros1.Core
             {
                 if (s.Ejecuta(sql) == 1)
                 {
-                    return this.BorrarDibujosDeParte(id) && this.BorrarFotosDeParte(id);
+                    return this.BorrarDibujosDeParte(id) && this.BorrarFotosDeParte(id) && this.BorrarPerjudicadosDeParte(id);
                 }
                 return false;
             }
@@ -856,6 +856,14 @@ namespace PPCSiniestros1.Core
         {
             RenlaNor.Sentencia s = GeneraSentencia();
             string sql = "DELETE FROM Fotos WHERE ref_parte = @id;";
+            s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
+            s.Ejecuta(sql);
+            return true;
+        }
+        private bool BorrarPerjudicadosDeParte(int id)
+        {
+            RenlaNor.Sentencia s = GeneraSentencia();
+            string sql = "DELETE FROM Perjudicados WHERE ref_parte = @id;";
             s.AnyadirParametro("@id", RenlaNor.TipoParametro.Int32, id);
             s.Ejecuta(sql);
             return true;
@@ -1821,7 +1829,8 @@ namespace PPCSiniestros1.Core
                         errores_comprobacion = ex.Message;
                     }
                     BindingList<SerParte> lstPar = this.ListadoPartes(TipoListadoParte.Resueltos, false);
-                    payload.PartesParaEnvioOK = new BindingList<SerParte>(lstPar);
+                    // A copy: the loop below empties lstPar's slots as it sends.
+                    payload.PartesParaEnvioOK = new BindingList<SerParte>(new List<SerParte>(lstPar));
                     this.SeteaBarra(0, lstPar.Count);
                     this.SetPos(0);
                     try

@@ -521,8 +521,11 @@ namespace PPCSiniestros1.Forms
 					}
 					catch (System.Exception)
 					{
-						// This replacement is not added to Controls either.
+						// A blank canvas, laid over the area as the one above.
 						cSignature = new Signature();
+						cSignature.Size = area.Size;
+						this.Controls.Add(cSignature);
+						cSignature.BringToFront();
 					}
 					finally
 					{

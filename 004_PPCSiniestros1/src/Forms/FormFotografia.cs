@@ -85,10 +85,14 @@ namespace PPCSiniestros1.Forms
         /// Loads the current row's photo into the preview by writing its Foto string to a scratch
         /// file and building a Bitmap from that file. No current row, a null return from
         /// StringAArchivo, or any failure while writing or loading all end in the catch, which
-        /// clears the preview.
+        /// clears the preview. The previous preview is disposed first, which frees the scratch file.
         /// </summary>
         private void MuestraFoto()
         {
+            Image anterior = this.fotografia.Image;
+            this.fotografia.Image = null;
+            if (anterior != null)
+                anterior.Dispose();
             // Every preview reuses this one file, so each new photo overwrites the previous one on
             // disk.
             string ruta = RenlaNor.Directorios.GetDirectorioAplicacion() + "\\\\aux.jpg";
@@ -159,17 +163,14 @@ namespace PPCSiniestros1.Forms
                 SerFoto current = this.serFotoBindingSource.Current as SerFoto;
                 if (current != null)
                 {
-                    // The new array is one shorter, which assumes exactly one entry matches the
-                    // selected Foto. If two entries hold equal Foto strings, both are skipped and
-                    // the last slot stays null. If none matches, the copy runs past the end and
-                    // throws.
+                    // The new array is one shorter: the selected entry is an element of ListaFotos
+                    // through the binding, and only that one is skipped.
                     SerFoto[] photoArray = new SerFoto[this.p.ListaFotos.Length - 1];
                     int index = 0;
                     foreach (SerFoto foto2 in this.p.ListaFotos)
                     {
-                        // Photos are matched by their Foto content rather than by reference, so a
-                        // SerFoto that is not itself in ListaFotos can still select an entry.
-                        if (!foto2.Foto.Equals(current.Foto))
+                        // Matched by reference, so an entry holding the same Foto as the selected one stays.
+                        if (foto2 != current)
                         {
                             photoArray[index++] = foto2;
                         }
