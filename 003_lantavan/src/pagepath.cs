@@ -80,7 +80,9 @@ namespace lantavan
             try
             {
                 System.Windows.Forms.FolderBrowserDialog fbdiag = new System.Windows.Forms.FolderBrowserDialog();
-                fbdiag.ShowDialog();
+                // Cancelled: the path and the space figures stay as they were.
+                if (fbdiag.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
 
                 tbUnit.Text = fbdiag.SelectedPath.Substring(0, 3);
 

@@ -15,8 +15,8 @@ namespace RenlaNor {
          // address of spaces only trims to "" and still produces a URL with an empty q.
          if (direccion != "") {
             direccion = direccion.Trim();
-            // Only spaces are encoded, as '+'. Other characters reach the query as given.
-            direccion = direccion.Replace(" ", "+");
+            // Encoded for the query string, with spaces as '+'.
+            direccion = Uri.EscapeDataString(direccion).Replace("%20", "+");
             // CSV output is requested because Patrones.EsGeoLocalizador parses a single line of
             // the form status,accuracy,latitude,longitude.
             cad = "http://maps.google.com/maps/geo?q=###ADDRESS###&output=###OUTPUT###";

@@ -23,7 +23,8 @@ namespace RenlaNor {
 
          Image newImage = new Bitmap(newWidth, newHeight);
 
-         Graphics.FromImage(newImage).DrawImage(image, 0, 0, newWidth, newHeight);
+         using (Graphics g = Graphics.FromImage(newImage))
+            g.DrawImage(image, 0, 0, newWidth, newHeight);
 
          return newImage;
       }
