@@ -64,11 +64,11 @@ namespace InterfazSiniestros2
             localizador = false;
         }
         /// <summary>
-        /// Full constructor: geolocalizazion feeds GeoLocalizacion, and the coordinates are stored
+        /// Full constructor: geolocalizacion feeds GeoLocalizacion, and the coordinates are stored
         /// as given with no range check.
         /// </summary>
         public SerPoliza(String pol, String dir, String p_poblacion, String p_provincia, String p_cp, String p_pcmovil1, String p_pcmovil2, String p_pcmovil3, String p_observaciones,
-                  String p_percon1, String p_percon2, String p_percon3, String p_pctel1, String p_pctel2, String p_pctel3, String p_pcmail1, String p_pcmail2, String p_pcmail3,int id, bool geolocalizazion, int geox, int geoy)
+                  String p_percon1, String p_percon2, String p_percon3, String p_pctel1, String p_pctel2, String p_pctel3, String p_pcmail1, String p_pcmail2, String p_pcmail3,int id, bool geolocalizacion, int geox, int geoy)
         {
             this.pol = pol;
             this.dir = dir;
@@ -92,7 +92,7 @@ namespace InterfazSiniestros2
             this.id = id;
             this.geox = geox;
             this.geoy = geoy;
-            this.localizador = geolocalizazion;
+            this.localizador = geolocalizacion;
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace InterfazSiniestros2
         /// <summary>
         /// Integer coordinate; its unit and scale are not set in this class.
         /// </summary>
-        public int GeoLozalizacion_X
+        public int GeoLocalizacion_X
         {
             get
             {
@@ -118,7 +118,7 @@ namespace InterfazSiniestros2
             }
         }
 
-        public int GeoLozalizacion_Y
+        public int GeoLocalizacion_Y
         {
             get
             {

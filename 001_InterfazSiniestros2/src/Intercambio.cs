@@ -507,7 +507,7 @@ namespace InterfazSiniestros2
                 }
 
             }
-            catch (Exception e)
+            catch
             {
                 throw new System.Exception(string.Format("Error guardando la póliza del cliente '{0}'", Nombre));
             }
@@ -558,16 +558,16 @@ namespace InterfazSiniestros2
             this.id = id;
             this.nom = System.String.Copy(n);
 
-            if (base.GetType() == typeof(SerCompania))
+            if (GetType() == typeof(SerCompania))
                 tipo = TipoCompania.Compania;
 
-            else if (base.GetType() == typeof(SerSubCompania))
+            else if (GetType() == typeof(SerSubCompania))
                 tipo = TipoCompania.Compania;
 
-            else if (base.GetType() == typeof(SerAdministrador))
+            else if (GetType() == typeof(SerAdministrador))
                 tipo = TipoCompania.Administrador;
 
-            else if (base.GetType() == typeof(SerProveedor))
+            else if (GetType() == typeof(SerProveedor))
                 tipo = TipoCompania.Proveedor;
 
             else
