@@ -86,14 +86,14 @@ namespace Siniestros.Tests.PanelLanveMex
             Assert.True(EllaRo.Funciones.Registro.quitarDeInicio("LanveMexPrueba"));
             Assert.Equal("", EllaRo.Funciones.Registro.comprobarEnInicio("LanveMexPrueba"));
 
-            Assert.True(EllaRo.Funciones.Registro.anaydirDriverODBC("DriverPrueba", "/usr/lib/driver.so", "/usr/lib/setup.so"));
-            Assert.True(EllaRo.Funciones.Registro.anaydirDSNODBC("dsnprueba", "DriverPrueba", new ArrayList { new Parametro("Server", "127.0.0.1") }));
+            Assert.True(EllaRo.Funciones.Registro.anyadirDriverODBC("DriverPrueba", "/usr/lib/driver.so", "/usr/lib/setup.so"));
+            Assert.True(EllaRo.Funciones.Registro.anyadirDSNODBC("dsnprueba", "DriverPrueba", new ArrayList { new Parametro("Server", "127.0.0.1") }));
             RegistryKey dsn = Registry.LocalMachine.OpenSubKey("Software\\ODBC\\ODBC.INI\\dsnprueba");
             Assert.Equal("/usr/lib/driver.so", dsn.GetValue("Driver"));
             Assert.Equal("127.0.0.1", dsn.GetValue("Server"));
             Assert.Equal("DriverPrueba", Registry.LocalMachine.OpenSubKey("Software\\ODBC\\ODBC.INI\\ODBC Data Sources").GetValue("dsnprueba"));
-            Assert.False(EllaRo.Funciones.Registro.anaydirDSNODBC("dsnprueba2", "NoExiste", new ArrayList()));
-            Assert.False(EllaRo.Funciones.Registro.anaydirDSNODBC("dsnprueba3", "DriverPrueba", null));
+            Assert.False(EllaRo.Funciones.Registro.anyadirDSNODBC("dsnprueba2", "NoExiste", new ArrayList()));
+            Assert.False(EllaRo.Funciones.Registro.anyadirDSNODBC("dsnprueba3", "DriverPrueba", null));
         }
 
         [Fact]

@@ -849,16 +849,13 @@ namespace LanveMex
             get { return LeeValorIni("lanvemex", "modo"); }
             set
             {
-                string v;
-                v = value;
-
-                if (v == "normalconreplica")
+                if (value == "normalconreplica")
                 {
-                    GuardaValorIni("lanvemex", "modo", v);
+                    GuardaValorIni("lanvemex", "modo", value);
                 }
-                else if (v == "esclavo")
+                else if (value == "esclavo")
                 {
-                    GuardaValorIni("lanvemex", "modo", v);
+                    GuardaValorIni("lanvemex", "modo", value);
                 }
                 else
                 {

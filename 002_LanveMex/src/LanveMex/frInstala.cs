@@ -85,7 +85,7 @@ namespace LanveMex
             }
             foreach (Aplicaciones.DriverODBCRow driver in remoto.DriverODBC.Rows)
             {
-                if (driver.Codigo == codigo && !Registro.anaydirDriverODBC(driver.Codigo, driver.DLL, driver.SetupDLL))
+                if (driver.Codigo == codigo && !Registro.anyadirDriverODBC(driver.Codigo, driver.DLL, driver.SetupDLL))
                     Info.InsertaLog("No se ha podido registrar el driver ODBC de " + codigo);
             }
         }

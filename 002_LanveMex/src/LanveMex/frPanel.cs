@@ -77,7 +77,7 @@ namespace LanveMex
 
 
         /// <summary>
-        /// Obtiene un objeto de Aplicacones con el repositorio de aplicaciones disponibles
+        /// Obtiene un objeto de Aplicaciones con el repositorio de aplicaciones disponibles
         /// </summary>
         /// <returns></returns>
         private Aplicaciones getInformacionRepositorio()
@@ -125,7 +125,7 @@ namespace LanveMex
         /// </summary>
         /// <param name="aplicacionSeleccionada"></param>
         /// <returns></returns>
-        private bool InstalaApliacion(Aplicaciones.AplicacionRow aplicacionSeleccionada)
+        private bool InstalaAplicacion(Aplicaciones.AplicacionRow aplicacionSeleccionada)
         {
             return true;
         }

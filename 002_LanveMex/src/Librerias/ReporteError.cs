@@ -47,12 +47,11 @@ namespace Librerias
 
 
         /// <summary>
-        /// Returns true when the mail was sent and false when sending throws. The local named error
-        /// actually means success.
+        /// Returns true when the mail was sent and false when sending throws.
         /// </summary>
         public static bool enviaErroresA(string mail)
         {
-            bool error = true;
+            bool enviado = true;
             System.Net.Mail.MailMessage correo = new System.Net.Mail.MailMessage();
             correo.To.Add(mail); 	//Cuenta de correo a la que enviamos el correo 
             correo.From = new System.Net.Mail.MailAddress("avisos@correo.example", "Actualizador DB", System.Text.Encoding.UTF8);//Quien manda el correo	(cuenta de correo y realname) 
@@ -73,10 +72,10 @@ namespace Librerias
             }
             catch
             {
-                error = false;
+                enviado = false;
             }
 
-            return error;
+            return enviado;
         }
     }
 }

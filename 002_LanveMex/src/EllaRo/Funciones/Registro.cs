@@ -6,17 +6,16 @@ namespace EllaRo.Funciones
     public class Registro
     {
         /// <summary>
-        /// Función privada para conseguir la ruta del driver ODBC instalado en Windows, para anaydirDSNODBC
+        /// Función privada para conseguir la ruta del driver ODBC instalado en Windows, para anyadirDSNODBC
         /// </summary>
         /// <param name="nombre">Nombre clave del driver instalado</param>
         private static string getRutaDriverODBC(string nombre)
         {
             // Opened writable, but only read here. A missing driver key makes k2 null and GetValue
-            // throws; anaydirDSNODBC catches that and returns false.
+            // throws; anyadirDSNODBC catches that and returns false.
             Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\ODBC\\ODBCINST.INI", true);
             Microsoft.Win32.RegistryKey k2 = k.OpenSubKey(nombre);
-            String ruta = (k2.GetValue("Driver") as string);
-            return ruta;
+            return k2.GetValue("Driver") as string;
         }
         /// <summary>
         /// Función para añadir un origen de datos ODBC. Devuelve true si todo OK.
@@ -24,7 +23,7 @@ namespace EllaRo.Funciones
         /// <param name="nombredsn">Nombre con el que se añadirá el origen de datos</param>
         /// <param name="nombredriver">Nombre clave de la Clave del driver a usar</param>
         /// <param name="valores">Un paramétro de tipo Librerias.Parametro que sigue la sintaxis Parametro(Nombre, Valor)</param>
-        public static bool anaydirDSNODBC(string nombredsn, string nombredriver, ArrayList valores)
+        public static bool anyadirDSNODBC(string nombredsn, string nombredriver, ArrayList valores)
         {
             // Every write goes to HKEY_LOCAL_MACHINE, which needs administrative rights. Any
             // failure, including access denied, comes back as false.
@@ -58,7 +57,7 @@ namespace EllaRo.Funciones
             {
                 devolver = false;
             }
-            return (devolver);
+            return devolver;
         }
         /// <summary>
         /// Función para añadir un driver ODBC
@@ -66,7 +65,7 @@ namespace EllaRo.Funciones
         /// <param name="nombre">Nombre con el que se añadirá al registro</param>
         /// <param name="rutadriver">ruta absoluta del dll driver</param>
         /// <param name="rutasetup">ruta absoluta al dll _setup_ del driver</param>
-        public static bool anaydirDriverODBC(string nombre, string rutadriver, string rutasetup)
+        public static bool anyadirDriverODBC(string nombre, string rutadriver, string rutasetup)
         {
             try
             {
@@ -144,8 +143,7 @@ namespace EllaRo.Funciones
             {
                 Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", false);
                 // An empty string means either no entry or a failure; callers cannot tell which.
-                string aux = k.GetValue(nombreClave, "").ToString();
-                return aux;
+                return k.GetValue(nombreClave, "").ToString();
             }
             catch
             {

@@ -1,7 +1,7 @@
 namespace LanveMex.Librerias
 {
     /// <summary>
-    /// Valor con nombre de un origen de datos ODBC (Registro.anaydirDSNODBC).
+    /// Valor con nombre de un origen de datos ODBC (Registro.anyadirDSNODBC).
     /// </summary>
     public class Parametro
     {
