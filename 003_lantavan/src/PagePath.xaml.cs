@@ -110,8 +110,8 @@ namespace lantavan
                 freeSpaceDisk = ((infoDisk.TotalFreeSpace / 1024) / 1024) / 1024;
                 requiredSpaceDisk = 2;
 
-                lbSpaceRequired.Content = "Espacio requerido: " + requiredSpaceDisk + " GB"; ;
-                lbSpaceAvailable.Content = "Espacio disponible: " + freeSpaceDisk + " GB"; ;
+                lbSpaceRequired.Content = "Espacio requerido: " + requiredSpaceDisk + " GB";
+                lbSpaceAvailable.Content = "Espacio disponible: " + freeSpaceDisk + " GB";
             }
             catch (Exception exception)
             {
