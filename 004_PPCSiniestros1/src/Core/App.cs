@@ -896,14 +896,13 @@ namespace PPCSiniestros1.Core
             RenlaNor.Datos d = s.EjecutarSentencia(sql);
             while (d.Siguiente())
             {
-                string str = d.GetStringNoExcepNulo("dibujo");
-                if (string.IsNullOrEmpty(str) ||
-                    DibujoVacio.Equals(str) ||
-                    str.Equals(""))
+                string dibujo = d.GetStringNoExcepNulo("dibujo");
+                if (string.IsNullOrEmpty(dibujo) ||
+                    DibujoVacio.Equals(dibujo))
                 {
                     continue;
                 }
-                l.Add(str);
+                l.Add(dibujo);
             }
             parte.Dibujos = RenlaNor.Conversor<string>.IListToArray(l, 2);
         }
@@ -1752,8 +1751,7 @@ namespace PPCSiniestros1.Core
         {
             try
             {
-                string str = GetParametro("num_partes_corte");
-                return Convert.ToInt32(str);
+                return Convert.ToInt32(GetParametro("num_partes_corte"));
             }
             catch
             {

@@ -5,7 +5,6 @@ namespace PPCSiniestros1.Core
     using System.IO;
     using System.Text;
     using System.Xml;
-    using System.Xml.Linq;
     using PPCSiniestros1.InterfazSiniestros;
     using RenlaNor;
 
@@ -124,8 +123,7 @@ namespace PPCSiniestros1.Core
             {
                 return true;
             }
-            FileInfo info2 = new FileInfo(RutaBaseDeDatos());
-            return info2.Exists;
+            return new FileInfo(RutaBaseDeDatos()).Exists;
         }
 
         protected static Sentencia GeneraSentencia()
@@ -202,23 +200,23 @@ namespace PPCSiniestros1.Core
                 return "80";
             }
             RutaServidor = RutaServidor.Substring(7);
-            string str2 = "";
+            string puerto = "";
             int index = RutaServidor.IndexOf('/');
             RutaServidor = RutaServidor.Substring(0, index);
             if ((index = RutaServidor.IndexOf(':')) > 0)
             {
-                str2 = RutaServidor.Substring(index + 1);
+                puerto = RutaServidor.Substring(index + 1);
                 RutaServidor = RutaServidor.Substring(0, index);
             }
             else
             {
-                str2 = "80";
+                puerto = "80";
             }
-            if (str2 == "")
+            if (puerto == "")
             {
-                str2 = "80";
+                puerto = "80";
             }
-            return str2;
+            return puerto;
         }
 
         public void SetServidor(string host, string puerto)
@@ -237,20 +235,19 @@ namespace PPCSiniestros1.Core
             {
                 throw new NullReferenceException("Referencia a la ruta nula");
             }
-            string s = ruta;
             XmlTextWriter writer = new XmlTextWriter(GetDirectorioDatos() + "\\ruta.xml", new ASCIIEncoding());
             try
             {
                 writer.Formatting = Formatting.Indented;
                 writer.WriteStartDocument();
                 writer.WriteStartElement("ruta");
-                writer.WriteElementString("url", s);
+                writer.WriteElementString("url", ruta);
                 writer.WriteEndElement();
                 writer.WriteEndDocument();
                 // An empty route is still saved to the file but is not applied to the live proxy.
                 if ((Base.s != null) && (ruta != ""))
                 {
-                    Base.s.Url = s;
+                    Base.s.Url = ruta;
                 }
             }
             finally
@@ -276,18 +273,16 @@ namespace PPCSiniestros1.Core
         {
             if (System.IO.File.Exists(GetDirectorioDatos() + "\\ruta.xml"))
             {
-                XDocument document = new XDocument();
-                XmlDocument document2 = new XmlDocument();
-                document2.XmlResolver = null;
+                XmlDocument document = new XmlDocument();
+                document.XmlResolver = null;
                 // Read as text: Load(path) would turn the path into a URI, and its backslashes into folders.
-                document2.LoadXml(File.ReadAllText(GetDirectorioDatos() + "\\ruta.xml"));
-                XmlNodeList elementsByTagName = document2.GetElementsByTagName("ruta");
-                XmlNodeList list2 = null;
-                foreach (XmlElement element in elementsByTagName)
+                document.LoadXml(File.ReadAllText(GetDirectorioDatos() + "\\ruta.xml"));
+                XmlNodeList urls = null;
+                foreach (XmlElement ruta in document.GetElementsByTagName("ruta"))
                 {
-                    list2 = element.GetElementsByTagName("url");
+                    urls = ruta.GetElementsByTagName("url");
                 }
-                return list2[0].InnerText;
+                return urls[0].InnerText;
             }
             return "";
         }
@@ -321,12 +316,12 @@ namespace PPCSiniestros1.Core
 
         public string GeneraCadenaConexionServidorWeb(string host, string puerto)
         {
-            string str = "http://" + host;
+            string url = "http://" + host;
             if (!string.IsNullOrEmpty(puerto))
             {
-                str = str + ":" + puerto;
+                url = url + ":" + puerto;
             }
-            return (str + "/InterfazSiniestros2/Servicio.asmx");
+            return (url + "/InterfazSiniestros2/Servicio.asmx");
         }
 
         /// <summary>

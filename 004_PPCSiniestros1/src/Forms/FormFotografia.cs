@@ -160,22 +160,22 @@ namespace PPCSiniestros1.Forms
         {
             if (this.p.ListaFotos != null && this.p.ListaFotos.Length != 0)
             {
-                SerFoto current = this.serFotoBindingSource.Current as SerFoto;
-                if (current != null)
+                SerFoto seleccionada = this.serFotoBindingSource.Current as SerFoto;
+                if (seleccionada != null)
                 {
                     // The new array is one shorter: the selected entry is an element of ListaFotos
                     // through the binding, and only that one is skipped.
-                    SerFoto[] photoArray = new SerFoto[this.p.ListaFotos.Length - 1];
+                    SerFoto[] fotos = new SerFoto[this.p.ListaFotos.Length - 1];
                     int index = 0;
-                    foreach (SerFoto foto2 in this.p.ListaFotos)
+                    foreach (SerFoto foto in this.p.ListaFotos)
                     {
                         // Matched by reference, so an entry holding the same Foto as the selected one stays.
-                        if (foto2 != current)
+                        if (foto != seleccionada)
                         {
-                            photoArray[index++] = foto2;
+                            fotos[index++] = foto;
                         }
                     }
-                    this.p.ListaFotos = photoArray;
+                    this.p.ListaFotos = fotos;
                     // Binding again resets Current, so the preview then shows whichever row the
                     // BindingSource lands on.
                     this.EnlazaFotos();
