@@ -36,9 +36,8 @@ namespace RenlaNor {
       public static string getDateTimeToFormatoFecha(DateTime fec) {
          // Month 3 and day 5 give "-03-05". The year is not padded, so years below 1000 print with
          // fewer digits.
-         var formato = "";
          // añade el año
-         formato = fec.Year.ToString();
+         var formato = fec.Year.ToString();
          formato += "-";
          
          // añade el mes

@@ -8,7 +8,7 @@ namespace RenlaNor {
    /// </summary>
    public class GeoLocalizar {
 
-      public static String constructuirGeoURL(String direccion) {
+      public static String construirGeoURL(String direccion) {
          // creamos la dirección que tendrá la consulta
          var cad = "";
          // Only "" skips URL building. A null address passes this check and fails at Trim. An
@@ -32,7 +32,7 @@ namespace RenlaNor {
 
       public static GeoLocalizacion getLatitudLongitud(String direccion) {
          // generamos la URL
-         var url = constructuirGeoURL(direccion);
+         var url = construirGeoURL(direccion);
          var resultado = "";
 
          // Network and URL errors propagate, because nothing in this method catches them.

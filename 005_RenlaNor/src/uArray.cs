@@ -11,7 +11,7 @@ namespace RenlaNor
         /// </summary>
         /// <param name="lista"></param>
         /// <returns></returns>
-        public static T[] IlistToArray(IList<T> lista)
+        public static T[] IListToArray(IList<T> lista)
         {
             //Si la lista es nula, lanzar una excepción
             if (lista == null)

@@ -77,7 +77,7 @@ namespace Siniestros.Tests.Utilidades
             g = Consulta("x", "<html>error</html>");
             Assert.Equal(0, g.CodRespuesta);
             Assert.Equal("Error desconocido", g.CodRespuestaStr);
-            Assert.Equal("", GeoLocalizar.constructuirGeoURL(""));
+            Assert.Equal("", GeoLocalizar.construirGeoURL(""));
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Siniestros.Tests.Utilidades
         {
             var l = new List<int> { 1, 2, 3 };
             Assert.Equal(new[] { 1, 2, 3, 0, 0 }, Conversor<int>.IListToArray(l, 5));
-            Assert.Equal(new[] { 1, 2, 3 }, uArray<int>.IlistToArray(l));
+            Assert.Equal(new[] { 1, 2, 3 }, uArray<int>.IListToArray(l));
             Assert.Equal("1, 2, 3", SQL.generaCadenaIN(l));
             Assert.Equal("", SQL.generaCadenaIN(new List<int>()));
             Assert.Equal(2, Conversor<int>.ArrayToBindingList(new[] { 1, 2 }).Count);
